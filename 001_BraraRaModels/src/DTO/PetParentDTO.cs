@@ -1,0 +1,10 @@
+namespace BraraRa.Models.DTO
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class PetParentDto
+    {
+    }
+
+}

@@ -1,0 +1,8 @@
+namespace BraraRa.Models.Responses
+{
+    public class EOBResponse
+    {
+        public byte[] EOBBytes { get; set; }
+
+    }
+}

@@ -1,0 +1,12 @@
+using BraraRa.Models.ChangeCoverage;
+
+namespace BraraRa.Models.Responses
+{
+    public class SessionDataResponse
+    {
+        /// <summary>
+        /// Uses the ChangeCoverage session state enum.
+        /// </summary>
+        public Enums.SessionState SessionState { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using BraraRa.Models.ChangeCoverage;
+
+namespace BraraRa.Models.Responses
+{
+    public class ValidateChangeCoverageSessionResponse
+    {
+        public Enums.SessionState SessionState { get; set; }
+        public GetPolicyStatusResponse PolicyStatus { get; set; }
+        /// <summary>
+        /// When true, the renewal date must be set before going on.
+        /// </summary>
+        public bool RenewalNeedsSet { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BraraRa.Models.SubmitAClaim
+{
+    /// <summary>
+    /// Internal and has no members.
+    /// </summary>
+    internal class UploadDocs
+    {
+    }
+}

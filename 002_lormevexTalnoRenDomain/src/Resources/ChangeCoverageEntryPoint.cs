@@ -1,0 +1,12 @@
+namespace lormevex.TalnoRen.Domain.Resources
+{
+    /// <summary>
+    /// Tells the change-coverage flow where it was opened from.
+    /// </summary>
+    public enum ChangeCoverageEntryPoint
+    {
+        AddPet,
+        EditPet,
+        Summary
+    }
+}

@@ -1,0 +1,26 @@
+using System.CodeDom.Compiler;
+using System.Runtime.CompilerServices;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace lormevex.TalnoRen.Mobile.CustomControls.Standard
+{
+    [XamlCompilation (XamlCompilationOptions.Compile)]
+    public partial class ValidationMessage : ContentView
+    {
+        /// <summary>
+        /// This is set-only. The text is stored in ErrorTextProperty, so XAML bindings work without
+        /// a getter.
+        /// </summary>
+        public string ErrorText { set => SetValue(ErrorTextProperty, value); }
+
+        public ValidationMessage ()
+        {
+            InitializeComponent ();
+        }
+
+        static void ErrorTextPropertyChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+        }
+    }
+}

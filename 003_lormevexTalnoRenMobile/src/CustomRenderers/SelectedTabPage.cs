@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace lormevex.TalnoRen.Mobile.CustomRenderers
+{
+    /// <summary>
+    /// Subclass that exists so a platform renderer can target it.
+    /// </summary>
+    public class SelectedTabPage : TabbedPage
+    {
+        public SelectedTabPage()
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using lormevex.TalnoRen.Mobile.ViewModels;
+using lormevex.TalnoRen.Mobile.ViewModels.ClaimStatus;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace lormevex.TalnoRen.Mobile.Pages
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ClaimsforPetPage : ContentPage
+    {
+        /// <summary>
+        /// The page sets no BindingContext of its own here.
+        /// </summary>
+        public ClaimsforPetPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

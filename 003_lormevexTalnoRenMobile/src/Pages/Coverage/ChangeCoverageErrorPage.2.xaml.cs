@@ -1,0 +1,19 @@
+using lormevex.TalnoRen.Mobile.ViewModels.Login;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Application = Xamarin.Forms.Application;
+
+namespace lormevex.TalnoRen.Mobile.Pages.Coverage
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ChangeCoverageErrorPage : ContentPage
+    {
+        /// <summary>
+        /// General coverage error screen, built entirely from the compiled XAML.
+        /// </summary>
+        public ChangeCoverageErrorPage()
+        {
+            InitializeComponent();
+        }
+    }
+}
