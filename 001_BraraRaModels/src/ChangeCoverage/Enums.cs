@@ -4,7 +4,7 @@ namespace BraraRa.Models.ChangeCoverage
     /// These enums are stored by their numbers, so new values go at the end to keep the order of
     /// the old ones.
     /// </summary>
-    public static class Enums
+    namespace Enums
     {
         public enum PolicyState
         {

@@ -9,7 +9,7 @@ namespace BraraRa.Models.Responses
         /// <summary>
         /// Uses the ChangeCoverage enum, not the SubmitAClaim one.
         /// </summary>
-        public Enums.PolicyState PolicyState { get; set; }
+        public ChangeCoverage.Enums.PolicyState PolicyState { get; set; }
         public DateTime RenewalDate { get; set; }
         public bool HideWellness { get; set; }
     }

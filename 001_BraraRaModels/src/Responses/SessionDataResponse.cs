@@ -7,6 +7,6 @@ namespace BraraRa.Models.Responses
         /// <summary>
         /// Uses the ChangeCoverage session state enum.
         /// </summary>
-        public Enums.SessionState SessionState { get; set; }
+        public ChangeCoverage.Enums.SessionState SessionState { get; set; }
     }
 }

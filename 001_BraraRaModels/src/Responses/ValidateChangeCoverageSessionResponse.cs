@@ -4,7 +4,7 @@ namespace BraraRa.Models.Responses
 {
     public class ValidateChangeCoverageSessionResponse
     {
-        public Enums.SessionState SessionState { get; set; }
+        public ChangeCoverage.Enums.SessionState SessionState { get; set; }
         public GetPolicyStatusResponse PolicyStatus { get; set; }
         /// <summary>
         /// When true, the renewal date must be set before going on.

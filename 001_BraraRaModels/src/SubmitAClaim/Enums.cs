@@ -1,6 +1,6 @@
 namespace BraraRa.Models.SubmitAClaim
 {
-	public class Enums
+	namespace Enums
 	{
 		/// <summary>
 		/// Values are numeric on the wire, so keep existing numbers when adding members.

@@ -1,5 +1,4 @@
 using lormevex.TalnoRen.Domain.Helpers;
-using lormevex.TalnoRen.Domain.resources;
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;

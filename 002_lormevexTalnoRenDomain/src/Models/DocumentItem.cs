@@ -3,7 +3,6 @@ using GalaSoft.MvvmLight;
 using System.IO;
 using BraraRa.Models;
 using lormevex.TalnoRen.Domain.Helpers;
-using lormevex.TalnoRen.Domain.resources;
 using Xamarin.Forms;
 
 namespace lormevex.TalnoRen.Domain.Models

@@ -1,4 +1,3 @@
-using lormevex.TalnoRen.Domain.Services;
 using lormevex.TalnoRen.Domain.Resources;
 using GalaSoft.MvvmLight;
 using System;

@@ -25,9 +25,9 @@ namespace lormevex.TalnoRen.Domain.Resources
         /// <summary>
         /// Base address for the app's API calls; callers append their own paths to it.
         /// </summary>
-        public static readonly string ApiUrl = "https://api.customer-portal.example/mobileapi/api";
+        public static readonly string ApiUrl = System.Environment.GetEnvironmentVariable("TALNOREN_API_URL") ?? "https://api.customer-portal.example/mobileapi/api";
 
-        public static readonly string AlertServerUrl = "https://alertcenter.example/api";
+        public static readonly string AlertServerUrl = System.Environment.GetEnvironmentVariable("TALNOREN_ALERT_URL") ?? "https://alertcenter.example/api";
         #endregion
     }
 }

@@ -1,0 +1,10 @@
+namespace BraraRa.Models.Requests
+{
+    public class ChangePasswordModel
+    {
+        public bool FromResetPassword { get; set; }
+        public string Password { get; set; }
+        public string PasswordConfirm { get; set; }
+        public string Username { get; set; }
+    }
+}
