@@ -33,7 +33,9 @@ namespace BraraRa.Models.ChangeCoverage
             /// </summary>
             Expired, //Too much time has passed;
             HasAccidentOnlyPet,
-            HasCriticalCareCoverage
+            HasCriticalCareCoverage,
+            Unverified,
+            Initiated
         }
 
         public enum InsuranceType
@@ -48,7 +50,8 @@ namespace BraraRa.Models.ChangeCoverage
         public enum PolicyConversionSource
         {
             MobileApp,
-            Web
+            Web,
+            MEMBER_PORTAL
         }
 
         /// <summary>

@@ -19,7 +19,8 @@ namespace BraraRa.Models.SubmitAClaim
 			Other = -2,
 			Undetermined = -1,
 			ClaimForm = 1,
-			Invoice = 3
+			Invoice = 3,
+			MedicalRecords = 4
 		}
 
 		/// <summary>
@@ -57,7 +58,8 @@ namespace BraraRa.Models.SubmitAClaim
 			/// </summary>
 			DocumentsNeedReviewed = 7,
 			InvoiceMissing = 8,
-			ClaimMissing = 9
+			ClaimMissing = 9,
+			Unknown = 10
 		}
 
 		public enum ImageType

@@ -2,7 +2,6 @@ using Acr.UserDialogs;
 using CommonServiceLocator;
 using lormevex.TalnoRen.Domain;
 using lormevex.TalnoRen.Domain.Resources;
-using lormevex.TalnoRen.Service.Exceptions;
 using lormevex.TalnoRen.Service.Interfaces;
 using lormevex.TalnoRen.Service.Security;
 using BraraRa.Models.Lib.Exceptions;
@@ -130,9 +129,9 @@ namespace lormevex.TalnoRen.Service.Connectors
             // outcome.
             switch (response.Data.ExceptionEnum)
             {
-                case ExceptionEnums.PolicyNotSelected:
+                case ExceptionEnums.PolicyNotSelectedException:
                     throw new PolicyNotSelectedException("Multiple policies exist");
-                case ExceptionEnums.Unauthorized:
+                case ExceptionEnums.UnauthorizedAccessException:
                     throw new UnauthorizedAccessException("Unauthorized Access");
             }
         }

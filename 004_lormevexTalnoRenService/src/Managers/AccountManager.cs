@@ -4,8 +4,6 @@ using System.Linq;
 using System.Timers;
 using System.Threading.Tasks;
 using lormevex.TalnoRen.Service.Connectors.Interfaces;
-using lormevex.TalnoRen.Service.Data;
-using lormevex.TalnoRen.Service.Extensions;
 using lormevex.TalnoRen.Service.Interfaces;
 using lormevex.TalnoRen.Service.Repositories.Interfaces;
 using lormevex.TalnoRen.Service.Security;
@@ -338,7 +336,7 @@ namespace lormevex.TalnoRen.Service.Managers
 
         /// <summary>
         /// Asks the server for the current policy's state each time, with no caching. Only
-        /// BeforeExpirationDate counts as within the renewal period.
+        /// TooCloseToRenewal counts as within the renewal period.
         /// </summary>
         public bool PolicyWithinRenewalPeriod()
         {
@@ -346,7 +344,7 @@ namespace lormevex.TalnoRen.Service.Managers
             var policyId = _securedStorage.GetCurrentPolicyId();
             var result = _changeCoverageConnector.GetPolicyStatus(policyId);
 
-            if(result.PolicyState == BraraRa.Models.ChangeCoverage.Enums.PolicyState.BeforeExpirationDate)
+            if(result.PolicyState == BraraRa.Models.ChangeCoverage.Enums.PolicyState.TooCloseToRenewal)
             {
                 retVal = true;
             }

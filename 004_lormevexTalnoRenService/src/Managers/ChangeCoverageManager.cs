@@ -194,7 +194,7 @@ namespace lormevex.TalnoRen.Service.Managers
         }
 
         /// <summary>
-        /// Sessions in the Complete, Unverified or Initiated state are left on the server. Only
+        /// Sessions in the Converted, Unverified or Initiated state are left on the server. Only
         /// other states are deleted.
         /// </summary>
         public async Task CancelSession()
@@ -205,7 +205,7 @@ namespace lormevex.TalnoRen.Service.Managers
             {
                 var sessionDataResponse = _changeCoverageConnector.GetSessionData(sessionId.Value);
 
-                if (sessionDataResponse.SessionState != SessionState.Complete &&
+                if (sessionDataResponse.SessionState != SessionState.Converted &&
                     sessionDataResponse.SessionState != SessionState.Unverified &&
                     sessionDataResponse.SessionState != SessionState.Initiated)
                 {

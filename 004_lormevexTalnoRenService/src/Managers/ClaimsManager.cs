@@ -1,4 +1,3 @@
-using BraraRa.Models.Content;
 using BraraRa.Models.DTO;
 using BraraRa.Models.Lib;
 using BraraRa.Models.Requests;

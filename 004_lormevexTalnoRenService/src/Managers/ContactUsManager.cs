@@ -2,7 +2,6 @@ using System;
 
 using BraraRa.Models.Requests;
 using BraraRa.Models.Responses;
-using BraraRa.Models.Content;
 using lormevex.TalnoRen.Service.Connectors.Interfaces;
 using lormevex.TalnoRen.Service.Repositories.Interfaces;
 using lormevex.TalnoRen.Service.Interfaces;

@@ -12,12 +12,11 @@ using lormevex.TalnoRen.Service.Interfaces;
 using lormevex.TalnoRen.Service.Repositories.Interfaces;
 using lormevex.TalnoRen.Service.Security;
 using lormevex.TalnoRen.Domain;
-using lormevex.TalnoRen.Domain.Connectors;
 using lormevex.TalnoRen.Domain.Helpers;
 using lormevex.TalnoRen.Domain.Models;
 using lormevex.TalnoRen.Domain.Resources;
-using lormevex.TalnoRen.Domain.Security;
 using DiagnosisList = BraraRa.Models.Responses.DiagnosisList;
+using Constants = lormevex.TalnoRen.Domain.Models.Constants;
 
 namespace lormevex.TalnoRen.Service.Managers
 {
@@ -51,7 +50,7 @@ namespace lormevex.TalnoRen.Service.Managers
             
             // A session that is missing, in an unknown state or already claimed cannot be reused,
             // so a fresh one is created in its place.
-            if (existingSession == null || existingSession.SessionState == SessionState.Unknown || existingSession.SessionState == SessionState.Claimed)
+            if (existingSession == null || existingSession.SessionState == SessionState.Unknown || existingSession.SessionState == SessionState.Submitted)
             {
                 existingSession = await CreateSession();
             }
@@ -298,7 +297,7 @@ namespace lormevex.TalnoRen.Service.Managers
                 SessionId = sessionId.Value,
                 DocumentId = documentId,
                 PageId = pageId,
-                ImageType = ImageType.Normal
+                ImageType = ImageType.FullSize
             };
 
             return _submitAClaimConnector.LoadPageImage(request);
@@ -315,7 +314,7 @@ namespace lormevex.TalnoRen.Service.Managers
                 SessionId = session.Id,
                 DocumentId = documentId,
                 PageId = pageId,
-                ImageType = ImageType.Normal
+                ImageType = ImageType.FullSize
             };
 
             return _submitAClaimConnector.LoadPageImage(request);
@@ -404,7 +403,7 @@ namespace lormevex.TalnoRen.Service.Managers
                     {
                         PetId = Guid.Parse(pet.Id),
                         PetName = pet.Name,
-                        Species = pet.Species == Species.DogInsurance ? "Dog" : "Cat",
+                        Species = pet.Species == Species.Dog ? "Dog" : "Cat",
                         IsSelected = true,
                         Valid = true,
                         SelectDiagnosisCrmIds = new List<string>()
@@ -437,7 +436,7 @@ namespace lormevex.TalnoRen.Service.Managers
                         {
                             PetId = Guid.Parse(pet.Id),
                             PetName = pet.Name,
-                            Species = pet.Species == Species.DogInsurance ? "Dog" : "Cat",
+                            Species = pet.Species == Species.Dog ? "Dog" : "Cat",
                             IsSelected = true,
                             Valid = true,
                             SelectDiagnosisCrmIds = new List<string>()
@@ -525,7 +524,7 @@ namespace lormevex.TalnoRen.Service.Managers
             // The new id is cached before the session is loaded, so later GetSessionId calls skip
             // the username lookup.
             var request = new CreateSacSessionRequest
-                {CreatedBy = _securedStorage.GetUsername(), Source = SessionSource.MobileApp, PolicyId = _securedStorage.GetCurrentPolicyId()};
+                {CreatedBy = _securedStorage.GetUsername(), Source = SessionSource.TalnoRenMobileApp, PolicyId = _securedStorage.GetCurrentPolicyId()};
             var createResponse = _submitAClaimConnector.CreateSession(request);
             //Cache the session Id
             await _cacheRepository.InsertItem(Constants.SacSessionId, createResponse.Id,
