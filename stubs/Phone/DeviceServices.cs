@@ -23,9 +23,7 @@ namespace PhoneStandIn
             DependencyService.RegisterSingleton<IShare>(new PhoneShare(phone));
             DependencyService.RegisterSingleton<IPicturePicker>(new PhonePicturePicker(phone));
             DependencyService.RegisterSingleton<IAuthenticationHelperService>(new PhoneAuthenticationHelper());
-            // Not yet: Acr.UserDialogs' IUserDialogs (stubs/Acr.UserDialogs, written with 004) is played here too:
-            // UserDialogs.Instance is set to a service that opens its alerts, confirmations, prompts and action sheets
-            // with phone.Dialogs.Show, its toasts with phone.Dialogs.Toast and its loading banner in phone.Dialogs.Loading.
+            Acr.UserDialogs.UserDialogs.Instance = new PhoneUserDialogs(phone.Dialogs);
         }
 
         /// <summary>Opens the file picker or the camera and gives the path the user answers with, or null when cancelled.</summary>
