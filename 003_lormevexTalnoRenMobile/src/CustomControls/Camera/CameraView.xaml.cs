@@ -1,5 +1,4 @@
 using lormevex.TalnoRen.Mobile.CustomControls.Camera.Events;
-using lormevex.TalnoRen.Mobile.ViewModels.Base;
 using System;
 using System.Windows.Input;
 using Xamarin.Forms;

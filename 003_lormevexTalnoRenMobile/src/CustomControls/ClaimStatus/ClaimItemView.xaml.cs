@@ -1,5 +1,3 @@
-using lormevex.TalnoRen.Mobile.Interfaces;
-using lormevex.TalnoRen.Mobile.Pages.Public;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms;
 

@@ -1,4 +1,3 @@
-using lormevex.TalnoRen.Domain.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

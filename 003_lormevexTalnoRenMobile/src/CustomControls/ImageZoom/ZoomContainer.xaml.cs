@@ -7,6 +7,20 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.ImageZoom
 {
     public partial class ZoomContainer : ZoomableImageContentView
     {
+        const double MAX_SCALE = 4;
+
+        double _startingScale = 1;
+        double _currentScale = 1;
+        double xOffset;
+        double yOffset;
+
+        /// <summary>
+        /// The wrapped element that is scaled and moved: the container's content, an image.
+        /// </summary>
+        View _viewerImage => Content;
+
+        static double Clamp(double value, double minimum, double maximum) => Math.Max(minimum, Math.Min(value, maximum));
+
         public ZoomContainer()
         {
             InitializeComponent();

@@ -1,4 +1,7 @@
 using System;
+using System.Windows.Input;
+using CommonServiceLocator;
+using lormevex.TalnoRen.Mobile.NavigationService;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -12,13 +15,14 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Login
             InitializeComponent();
         }
 
+        public ICommand BackToLoginCmd => new Command(HandleBackToLoginCmd);
+
         /// <summary>
-        /// "//login" is an absolute route, so it replaces the current navigation stack instead of
-        /// pushing on top of it.
+        /// Goes back to the root of the navigation stack, the login page, dropping the pages above it.
         /// </summary>
         async void HandleBackToLoginCmd(object obj)
         {
-            await App.AppInstance.RoutingService.GoToAsync("//login");
+            await ServiceLocator.Current.GetInstance<INavService>().GotoRootAsync();
         }
     }
 }

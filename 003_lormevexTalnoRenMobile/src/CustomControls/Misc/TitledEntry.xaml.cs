@@ -89,6 +89,7 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Misc
                 returnType: typeof(System.String),
                 declaringType: typeof(TitledEntry),
                 defaultValue: "",
+                defaultBindingMode: BindingMode.TwoWay,
                 propertyChanged: (bindable, oldValue, newValue) =>
                 {
                     var inputField = (TitledEntry)bindable;

@@ -15,8 +15,13 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Standard
 
         public string Title
         {
-            set { SetValue(TileProperty, value); }
+            set { SetValue(TitleProperty, value); }
         }
+
+        public static readonly BindableProperty TitleProperty =
+            BindableProperty.Create(nameof(Title), typeof(string), typeof(PageLink), null,
+                propertyChanged: (bindable, oldValue, newValue) => ((PageLink)bindable).TitleLabel.Text = (string)newValue);
+
         /// <summary>
         /// Set-only, so the tap handler reads it back through GetValue.
         /// </summary>
@@ -24,6 +29,9 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Standard
         {
             set { SetValue(ButtonCommandProperty, value); }
         }
+
+        public static readonly BindableProperty ButtonCommandProperty =
+            BindableProperty.Create(nameof(ButtonCommand), typeof(ICommand), typeof(PageLink), null);
 
         /// <summary>
         /// Runs the bound command with a null parameter. If no command is bound, the tap does

@@ -14,6 +14,10 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Standard
         /// </summary>
         public string ErrorText { set => SetValue(ErrorTextProperty, value); }
 
+        public static readonly BindableProperty ErrorTextProperty =
+            BindableProperty.Create(nameof(ErrorText), typeof(string), typeof(ValidationMessage), null,
+                propertyChanged: ErrorTextPropertyChanged);
+
         public ValidationMessage ()
         {
             InitializeComponent ();
@@ -21,6 +25,7 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Standard
 
         static void ErrorTextPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
+            ((ValidationMessage)bindable).ErrorLabel.Text = (string)newValue;
         }
     }
 }

@@ -10,6 +10,26 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Web
 
         #region BindableProperties
 
+        public static readonly BindableProperty RefreshCommandProperty =
+            BindableProperty.Create(nameof(RefreshCommand), typeof(Action), typeof(WebViewer),
+                defaultValueCreator: bindable => (Action)((WebViewer)bindable).Reload);
+
+        public static readonly BindableProperty GoBackCommandProperty =
+            BindableProperty.Create(nameof(GoBackCommand), typeof(Action), typeof(WebViewer),
+                defaultValueCreator: bindable => (Action)((WebViewer)bindable).GoBack);
+
+        public static readonly BindableProperty CanGoBackFunctionProperty =
+            BindableProperty.Create(nameof(CanGoBackFunction), typeof(Func<bool>), typeof(WebViewer),
+                defaultValueCreator: bindable => (Func<bool>)(() => ((WebViewer)bindable).CanGoBack));
+
+        public static readonly BindableProperty GoForwardCommandProperty =
+            BindableProperty.Create(nameof(GoForwardCommand), typeof(Action), typeof(WebViewer),
+                defaultValueCreator: bindable => (Action)((WebViewer)bindable).GoForward);
+
+        public static readonly BindableProperty CanGoForwardFunctionProperty =
+            BindableProperty.Create(nameof(CanGoForwardFunction), typeof(Func<bool>), typeof(WebViewer),
+                defaultValueCreator: bindable => (Func<bool>)(() => ((WebViewer)bindable).CanGoForward));
+
         /// <summary>
         /// These hooks are set-only. Each delegate is kept in a bindable property, so it can be
         /// supplied by binding and read back through GetValue.
