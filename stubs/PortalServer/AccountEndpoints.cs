@@ -49,6 +49,7 @@ namespace PortalStandIn
                 return new AccountDetails { Username = account.Username, FirstName = account.FirstName, LastName = account.LastName, IsActive = account.IsActive, ResetPassword = account.MustReset };
             });
             routes.Auth("Account/ChangePassword", ChangePassword);
+            routes.Auth("Account/ChangeUsername", ChangeUsername);
             routes.Anon("Account/ResetPassword", call =>
             {
                 var account = call.Data.Account(call.Body<string>()) ?? throw new Refusal("We could not reset the password.");
@@ -245,6 +246,49 @@ namespace PortalStandIn
             call.User.Password = model.Password;
             call.User.MustReset = false;
             return "Password changed.";
+        }
+
+        /// <summary>
+        /// Renames the signed-in account; its policies, sign-ins and claim sessions follow the new name. A malformed or
+        /// taken name fails the result with a message.
+        /// </summary>
+        private static object ChangeUsername(Call call)
+        {
+            var model = call.Body<ChangeUsernameModel>() ?? new ChangeUsernameModel();
+            call.SameUser(model.Username);
+            var newName = model.NewUsername?.Trim() ?? "";
+            var result = new OperationResult();
+            if (!Regex.IsMatch(newName, @"^[A-Za-z0-9._@-]{4,50}$"))
+            {
+                result.AddMessageAndFail("Usernames are 4 to 50 letters, digits or . _ @ -.");
+                return result;
+            }
+            if (call.Data.Account(newName) != null)
+            {
+                result.AddMessageAndFail("That username is already taken.");
+                return result;
+            }
+            var oldName = call.User.Username;
+            bool Old(string name) => string.Equals(name, oldName, StringComparison.OrdinalIgnoreCase);
+            foreach (var policy in call.Data.Policies)
+            {
+                policy.Usernames = policy.Usernames.Select(u => Old(u) ? newName : u).ToList();
+                if (policy.SecondInsured != null && Old(policy.SecondInsured.Username))
+                {
+                    policy.SecondInsured.Username = newName;
+                }
+            }
+            foreach (var signIn in call.Data.SignIns.Values.Where(s => Old(s.Username)))
+            {
+                signIn.Username = newName;
+            }
+            foreach (var session in call.Data.ClaimSessions.Where(s => Old(s.Username)))
+            {
+                session.Username = newName;
+            }
+            call.User.Username = newName;
+            result.Success = true;
+            return result;
         }
 
         /// <summary>8 to 32 characters with 3 of: lowercase, uppercase, digit, special; not the username.</summary>

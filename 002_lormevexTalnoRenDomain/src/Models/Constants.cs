@@ -73,5 +73,14 @@ namespace lormevex.TalnoRen.Domain.Models
         /// One entry per platform, each written as platform=value and separated by a semicolon.
         /// </summary>
         public static readonly string AnalyticsStartIds = "android={ANDROID_APP_SECRET};ios={IOS_APP_SECRET}";
+
+        /// <summary>
+        /// The values of the portal's reimbursement method (BillingResponse, ReimbursementModel).
+        /// </summary>
+        public static class ReimbursementMethodOptions
+        {
+            public const int Mail = 1;
+            public const int DirectDeposit = 3;
+        }
     }
 }

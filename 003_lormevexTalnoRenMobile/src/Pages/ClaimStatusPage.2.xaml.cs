@@ -1,7 +1,5 @@
 using System;
-using lormevex.TalnoRen.Core;
 using lormevex.TalnoRen.Domain;
-using lormevex.TalnoRen.Mobile.Language;
 using lormevex.TalnoRen.Mobile.ViewModels;
 using lormevex.TalnoRen.Service;
 using GalaSoft.MvvmLight.Command;
@@ -11,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace lormevex.TalnoRen.Mobile.Pages
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ClaimStatusPage : ContentPage
     {
         #region Events

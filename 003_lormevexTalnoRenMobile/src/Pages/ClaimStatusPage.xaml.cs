@@ -1,3 +1,4 @@
+using lormevex.TalnoRen.Mobile.ViewModels.ClaimStatus;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -10,6 +11,22 @@ namespace lormevex.TalnoRen.Mobile.Pages
         /// InitializeComponent loads the compiled XAML layout; named elements are unset before it
         /// runs.
         /// </summary>
-        public ClaimStatusPage() => InitializeComponent();
+        public ClaimStatusPage()
+        {
+            InitializeComponent();
+            EventList.ItemTemplate = LoadDataTemplate();
+        }
+
+        /// <summary>
+        /// The claim's messages are loaded once, when the page first shows.
+        /// </summary>
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+            if (BindingContext is ClaimStatusViewModel vm && vm.Messages == null)
+            {
+                await vm.InitializeViewModel();
+            }
+        }
     }
 }

@@ -180,7 +180,11 @@ namespace lormevex.TalnoRen.Service.Managers
 
         public async Task<OperationResult> ChangeUserName(string newUsername)
         {
-            OperationResult response = new OperationResult();
+            OperationResult response = _accountConnector.ChangeUsername(new ChangeUsernameModel
+            {
+                Username = _securedStorage.GetUsername(),
+                NewUsername = newUsername
+            });
 
             if (response.Success)
             {

@@ -3,15 +3,8 @@ using Xamarin.Forms.Xaml;
 using lormevex.TalnoRen.Mobile.ViewModels.MyPets;
 using lormevex.TalnoRen.Domain;
 using lormevex.TalnoRen.Mobile.Extensions;
-using lormevex.TalnoRen.Service.Misc;
 using Acr.UserDialogs;
-using lormevex.TalnoRen.Service.Services.Managers;
-using lormevex.TalnoRen.Domain.Interfaces;
 using Autofac;
-using lormevex.TalnoRen.Mobile.Helpers;
-using lormevex.TalnoRen.Service.Misc.Reporting;
-using lormevex.TalnoRen.Mobile.PageModels;
-using lormevex.TalnoRen.Mobile.Services.Transitions;
 
 namespace lormevex.TalnoRen.Mobile.Pages.MyPets
 {

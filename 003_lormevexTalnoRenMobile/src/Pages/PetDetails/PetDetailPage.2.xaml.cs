@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace lormevex.TalnoRen.Mobile.Pages.PetDetails
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PetDetailPage : ContentPage
     {
         /// <summary>

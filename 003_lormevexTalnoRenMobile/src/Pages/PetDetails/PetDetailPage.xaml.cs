@@ -10,6 +10,7 @@ namespace lormevex.TalnoRen.Mobile.Pages.PetDetails
         public PetDetailPage()
         {
             InitializeComponent();
+            ClaimsList.ItemTemplate = ClaimItemTemplate;
             // XAML bindings resolve against this page's own properties.
             this.BindingContext = this;
         }

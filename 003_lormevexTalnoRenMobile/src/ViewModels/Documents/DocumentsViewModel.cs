@@ -17,7 +17,6 @@ using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using File = PCLStorage.File;
 
 namespace lormevex.TalnoRen.Mobile.ViewModels.Documents
 {
@@ -35,6 +34,8 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Documents
         private DocumentManualDto selectedDocument;
         private ICommand _selectFileCmd;
         private ICommand _takePhotoCmd;
+        private ICommand _refreshDocumentsCommand;
+        private bool _loadingDocumentsData;
 
         public string ErrorMessage
         {
@@ -52,6 +53,22 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Documents
                 RaisePropertyChanged(nameof(DocumentsList));
             }
         }
+
+        /// <summary>
+        /// True while the list is pulled to refresh; the refresh command clears it when the list
+        /// has been loaded again.
+        /// </summary>
+        public bool LoadingDocumentsData
+        {
+            get => _loadingDocumentsData;
+            set => Set(nameof(LoadingDocumentsData), ref _loadingDocumentsData, value);
+        }
+
+        public ICommand RefreshDocumentsCommand => _refreshDocumentsCommand ?? (_refreshDocumentsCommand = new Command(async () =>
+        {
+            await InitializeViewModel();
+            LoadingDocumentsData = false;
+        }));
 
         public ICommand SubmitAClaimCmd => _submitAClaimCmd ?? (_submitAClaimCmd = new Command(async () => await HandleSubmitClaimCmd(null)));
 

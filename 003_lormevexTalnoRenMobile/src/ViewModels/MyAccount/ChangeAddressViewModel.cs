@@ -1,5 +1,4 @@
 using lormevex.TalnoRen.Domain;
-using lormevex.TalnoRen.Domain.Extensions;
 using lormevex.TalnoRen.Domain.Models;
 using lormevex.TalnoRen.Mobile.Pages;
 using lormevex.TalnoRen.Mobile.Validation;

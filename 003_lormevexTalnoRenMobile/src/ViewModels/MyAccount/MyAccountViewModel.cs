@@ -11,7 +11,6 @@ using lormevex.TalnoRen.Mobile.Pages.Login;
 using lormevex.TalnoRen.Mobile.Pages.MyAccount;
 using lormevex.TalnoRen.Mobile.Pages.Payments;
 using lormevex.TalnoRen.Mobile.ViewModels.Payments;
-using lormevex.TalnoRen.Service.EventArgs;
 using lormevex.TalnoRen.Service.Interfaces;
 using lormevex.TalnoRen.Service.Managers;
 using lormevex.TalnoRen.Service.Repositories.Interfaces;

@@ -1,8 +1,6 @@
 using lormevex.TalnoRen.Domain.Models;
-using lormevex.TalnoRen.Mobile.Pages.MyPets.UploadPetPicture;
 using lormevex.TalnoRen.Service.Interfaces;
 using lormevex.TalnoRen.Service.Managers;
-using lormevex.TalnoRen.Service.Models;
 using lormevex.TalnoRen.Service.Security;
 using System.Net.Http;
 using System.Runtime.CompilerServices;

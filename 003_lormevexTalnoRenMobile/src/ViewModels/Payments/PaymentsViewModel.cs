@@ -400,7 +400,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Payments
             var model = ServiceLocator.Current.GetInstance<UpdateBankDetailsViewModel>();
             model.IsBilling = false;
             model.Title = "Update Reimbursement";
-            await NavService.NavigateAsync<UpdateBankDetailsPage>(true);
+            await NavService.NavigateAsync<UpdateBankDetailsPage, UpdateBankDetailsViewModel>(model, true);
             IsBusy = false;
             _editClicked = false;
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;
-using BraraRa.Mobile.ViewModels;
 using lormevex.TalnoRen.Domain.Models;
 using lormevex.TalnoRen.Mobile.ViewModels.Web;
 using Microsoft.AppCenter.Analytics;
@@ -19,10 +18,7 @@ using lormevex.TalnoRen.Domain;
 using lormevex.TalnoRen.Mobile.Extensions;
 using AutoMapper;
 using lormevex.TalnoRen.Domain.Helpers;
-using BraraRa.Models.Enums;
 using System.Threading.Tasks;
-using lormevex.TalnoRen.Service.Managers.ChangeCoverage;
-using lormevex.TalnoRen.Domain.Models.ChangeCoverage;
 using CommonServiceLocator;
 
 namespace lormevex.TalnoRen.Mobile.ViewModels.PetDetail
