@@ -1,5 +1,5 @@
-// Stand-in for the portal API's policy controllers: Home, Policy, PetDetails, ViewClaims, MyDocs, SubmitDocuments,
-// Address, Billing and ContactUs.
+// Stand-in for the portal API's policy controllers: Home, Policy, PetDetails, ViewClaims, ClaimDetails, MyDocs,
+// SubmitDocuments, Address, Billing and ContactUs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -49,6 +49,27 @@ namespace PortalStandIn
             {
                 var (_, pet) = call.Pet(call.Body<GetListOfClaimsModel>()?.PetId);
                 return Claims(pet);
+            });
+            routes.Auth("ClaimDetails/GetClaimDetails", call =>
+            {
+                var model = call.Body<GetClaimDetailsModel>() ?? new GetClaimDetailsModel();
+                call.SameUser(model.UserName);
+                var (pet, claim) = call.Data.PoliciesOf(call.User).SelectMany(p => p.Pets).SelectMany(p => p.Claims.Select(c => (Pet: p, Claim: c)))
+                    .FirstOrDefault(x => string.Equals(x.Claim.Id, model.ClaimId, StringComparison.OrdinalIgnoreCase));
+                if (claim == null)
+                {
+                    throw Refusal.NotSignedIn();
+                }
+                var messages = claim.Messages.OrderByDescending(m => m.Date)
+                    .Select(m => new PetParentMessageDto { Subject = m.Subject, MessageText = m.Text, ActualEnd = m.Date }).ToList();
+                return new ClaimDetailsResponse
+                {
+                    ClaimDetails = Claims(pet).First(c => c.ClaimId == claim.Id),
+                    NewestMessage = messages.FirstOrDefault(),
+                    OldMessages = messages.Skip(1).ToList(),
+                    ShowOldMessages = messages.Count > 1,
+                    ShowEob = claim.Status == "Complete"
+                };
             });
 
             routes.Auth("MyDocs/GetDocumentList", call => new DocumentListResponse
@@ -187,7 +208,7 @@ namespace PortalStandIn
             pet.Claims.OrderByDescending(c => c.From).Select(c => new ClaimSummaryDto
             {
                 ClaimId = c.Id, ClaimNumber = c.Number, PetId = pet.Id, ClaimPortalStatus = c.Status, Diagnosis = c.Diagnosis,
-                DateOfServiceFrom = c.From, DateOfServiceTo = c.To ?? c.From, ClaimAmount = c.Amount, HospitalName = c.Hospital, MessagesCount = c.Messages
+                DateOfServiceFrom = c.From, DateOfServiceTo = c.To ?? c.From, ClaimAmount = c.Amount, HospitalName = c.Hospital, MessagesCount = c.Messages.Count
             }).ToList();
 
         private static object PetDetails(Call call)

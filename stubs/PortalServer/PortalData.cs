@@ -175,9 +175,17 @@ namespace PortalStandIn
         public DateTime? To { get; set; }
         public decimal Amount { get; set; }
         public string Hospital { get; set; }
-        public int Messages { get; set; }
+        /// <summary>The claims team's messages about the claim.</summary>
+        public List<ClaimMessage> Messages { get; set; } = new List<ClaimMessage>();
         /// <summary>Illness (default), Dental or Wellness: which allowance pays it.</summary>
         public string Kind { get; set; }
+    }
+
+    public sealed class ClaimMessage
+    {
+        public string Subject { get; set; }
+        public string Text { get; set; }
+        public DateTime Date { get; set; }
     }
 
     public sealed class PolicyDocument

@@ -17,14 +17,17 @@ namespace lormevex.TalnoRen.Mobile.Pages
             EventList.ItemTemplate = LoadDataTemplate();
         }
 
+        private bool _messagesLoaded;
+
         /// <summary>
         /// The claim's messages are loaded once, when the page first shows.
         /// </summary>
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            if (BindingContext is ClaimStatusViewModel vm && vm.Messages == null)
+            if (!_messagesLoaded && BindingContext is ClaimStatusViewModel vm)
             {
+                _messagesLoaded = true;
                 await vm.InitializeViewModel();
             }
         }

@@ -24,7 +24,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.ClaimStatus
         }
 
         /// <summary>
-        /// Null until the details are loaded.
+        /// The claim's messages, newest first, once its details are loaded.
         /// </summary>
         public List<Message> Messages
         {
