@@ -15,6 +15,7 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Standard
 
         public string Title
         {
+            get { return (string)GetValue(TitleProperty); }
             set { SetValue(TitleProperty, value); }
         }
 
@@ -23,10 +24,11 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Standard
                 propertyChanged: (bindable, oldValue, newValue) => ((PageLink)bindable).TitleLabel.Text = (string)newValue);
 
         /// <summary>
-        /// Set-only, so the tap handler reads it back through GetValue.
+        /// The compiled XAML of a page that sets these properties reads their types from the getters.
         /// </summary>
         public ICommand ButtonCommand
         {
+            get { return (ICommand)GetValue(ButtonCommandProperty); }
             set { SetValue(ButtonCommandProperty, value); }
         }
 
