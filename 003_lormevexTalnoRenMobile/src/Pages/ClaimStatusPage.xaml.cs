@@ -1,3 +1,4 @@
+using lormevex.TalnoRen.Mobile.ViewModels.ClaimStatus;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -10,6 +11,25 @@ namespace lormevex.TalnoRen.Mobile.Pages
         /// InitializeComponent loads the compiled XAML layout; named elements are unset before it
         /// runs.
         /// </summary>
-        public ClaimStatusPage() => InitializeComponent();
+        public ClaimStatusPage()
+        {
+            InitializeComponent();
+            EventList.ItemTemplate = LoadDataTemplate();
+        }
+
+        private bool _messagesLoaded;
+
+        /// <summary>
+        /// The claim's messages are loaded once, when the page first shows.
+        /// </summary>
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+            if (!_messagesLoaded && BindingContext is ClaimStatusViewModel vm)
+            {
+                _messagesLoaded = true;
+                await vm.InitializeViewModel();
+            }
+        }
     }
 }
