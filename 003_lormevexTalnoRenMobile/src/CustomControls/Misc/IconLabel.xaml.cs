@@ -110,15 +110,11 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Misc
 			get { return (Color)GetValue(IconLabel.IconColorProperty); }
 		}
 
-		/// <summary>
-		/// declaringType here is Label, unlike the other two properties, which are declared on
-		/// IconLabel.
-		/// </summary>
 		public static readonly BindableProperty IconSizeProperty = BindableProperty.Create
 		(
 			propertyName: "IconSize",
 			returnType: typeof(double),
-			declaringType: typeof(Label),
+			declaringType: typeof(IconLabel),
 			defaultBindingMode: BindingMode.TwoWay,
 			defaultValue: (double)0,
 			propertyChanged: OnIconSizeChanged
