@@ -18,6 +18,7 @@ using Akavache;
 
 using CommonServiceLocator;
 using Splat;
+using ILogger = lormevex.TalnoRen.Service.Interfaces.ILogger;
 using System.Reactive.Linq;
 using Newtonsoft.Json;
 

@@ -19,7 +19,8 @@ namespace BraraRa.Models.ChangeCoverage
             /// <summary>
             /// Listed with the states that keep a policy from being endorsed.
             /// </summary>
-            PayrollDeductPolicy
+            PayrollDeductPolicy,
+            Unknown
         }
 
         public enum SessionState

@@ -59,7 +59,8 @@ namespace BraraRa.Models.SubmitAClaim
 			DocumentsNeedReviewed = 7,
 			InvoiceMissing = 8,
 			ClaimMissing = 9,
-			Unknown = 10
+			Unknown = 10,
+			Valid = 11
 		}
 
 		public enum ImageType

@@ -159,7 +159,7 @@ namespace lormevex.TalnoRen.Mobile.Services
                 // The request is dereferenced here and below, so a null request only gets past
                 // this point when the renewal branch above has already returned. Otherwise the
                 // exception is caught and the user sees the error page.
-                if ((sessionResponse.FirstEntry || forceFirstEntry) && request.EntryPoint == ChangeCoverageEntryPoint.HomePage)
+                if ((sessionResponse.FirstEntry || forceFirstEntry) && request.EntryPoint == ChangeCoverageEntryPoint.AddPet)
                 {
                     var vm = CommonServiceLocator.ServiceLocator.Current.GetInstance<NewPetAckViewModel>();
                     var page = CommonServiceLocator.ServiceLocator.Current.GetInstance<NewPetAckPage>();
@@ -173,7 +173,7 @@ namespace lormevex.TalnoRen.Mobile.Services
                 var petIndex = 0;
 
                 // Let's check summary to see if this is an EditPet and we should just go straight to CustomizeCoverage
-                if (request.EntryPoint == ChangeCoverageEntryPoint.EditPetDetails)
+                if (request.EntryPoint == ChangeCoverageEntryPoint.EditPet)
                 {
                     // Get our summary data
                     var summary = await _changeCoverageManager.GetSummaryData();
@@ -266,7 +266,7 @@ namespace lormevex.TalnoRen.Mobile.Services
             switch (sessionState)
             {
                 // User has already submitted, Go to Submitted Page
-                case SessionState.Submitted:
+                case SessionState.Converted:
                     var ccvm = CommonServiceLocator.ServiceLocator.Current.GetInstance<CoverageConfirmationViewModel>();
                     // The confirmation view model is started with null, with no request data.
                     await ccvm.InitializeViewModel(null);
@@ -276,12 +276,12 @@ namespace lormevex.TalnoRen.Mobile.Services
                     break;
 
                 // Something is wrong when loading or creating the session, go to Error Page
-                case SessionState.Error:
+                case SessionState.Errored:
                     NavigateToErrorPage(Strings.ChangeCoverageDefaultErrorTitle, Strings.ChangeCoverageDefaultErrorMessage, allowContactUs: true);
                     break;
 
                 // Something is wrong with the session, go to Error Page
-                case SessionState.Invalid:
+                case SessionState.NotFound:
                     NavigateToErrorPage(Strings.ChangeCoverageDefaultErrorTitle, Strings.ChangeCoverageDefaultErrorMessage, allowContactUs: true);
                     break;
 
@@ -307,7 +307,7 @@ namespace lormevex.TalnoRen.Mobile.Services
             switch (policyStatus.PolicyState)
             {
                 //  Too late..update renewal and then continue
-                case PolicyState.Renewal:
+                case PolicyState.TooCloseToRenewal:
                     {
                         var viewModel = CommonServiceLocator.ServiceLocator.Current.GetInstance<RenewalWarningViewModel>();
                         var renewalPage = CommonServiceLocator.ServiceLocator.Current.GetInstance<RenewalWarningPage>();
@@ -320,22 +320,22 @@ namespace lormevex.TalnoRen.Mobile.Services
                         MainThread.BeginInvokeOnMainThread(async () => await _navService.NavigateAsync(renewalPage, true));
                     }
                     break;
-                case PolicyState.Invalid:
+                case PolicyState.CurrentPolicyIdDoesNotMatch:
                     NavigateToErrorPage(Strings.ChangeCoverageDefaultErrorTitle, Strings.ChangeCoverageDefaultErrorMessage, false);
                     break;
-                case PolicyState.PendingChange:
+                case PolicyState.PendingEndorsementPresent:
                     NavigateToErrorPage(Strings.PendingChangesErrorTitle, Strings.PendingChangesErrorMessage, false);
                     break;
-                case PolicyState.PolicyNotFound:
+                case PolicyState.NoPolicyFound:
                     NavigateToErrorPage(Strings.ChangeCoverageDefaultErrorTitle, Strings.ChangeCoverageDefaultErrorMessage, false);
                     break;
                 case PolicyState.Unknown:
                     NavigateToErrorPage(Strings.ChangeCoverageDefaultErrorTitle, Strings.ChangeCoverageDefaultErrorMessage, false);
                     break;
-                case PolicyState.NonOperational:
+                case PolicyState.InFailedBilling:
                     NavigateToErrorPage(Strings.FailedBillingErrorTitle, Strings.FailedBillingErrorMessage, false);
                     break;
-                case PolicyState.PayrollDeduct:
+                case PolicyState.PayrollDeductPolicy:
                     NavigateToErrorPage(Strings.PayrollDeductErrorTitle, Strings.PayrollDeductErrorMessage, false);
                     break;
 

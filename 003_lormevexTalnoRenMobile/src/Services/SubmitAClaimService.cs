@@ -110,7 +110,7 @@ namespace lormevex.TalnoRen.Mobile.Services
                   {
                       // The cached upload data is marked invalid only after navigation succeeds,
                       // so the next read fetches fresh data.
-                      await _cache.InvalidateItem(Constants.SubmitUploadDataValid);
+                      await _cache.InvalidateItem(Domain.Models.Constants.SubmitUploadDataValid);
                   });
                 return true;
             }

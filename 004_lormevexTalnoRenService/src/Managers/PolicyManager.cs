@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using BraraRa.Models.DTO;
 using BraraRa.Models.Requests;
 using lormevex.TalnoRen.Service.Connectors.Interfaces;
@@ -42,14 +43,13 @@ namespace lormevex.TalnoRen.Service.Managers
         }
 
         /// <summary>
-        /// Each read starts a refresh but does not wait for it, so a first read can return null and
-        /// later reads return the last value loaded.
+        /// Each read waits for the refresh, so it returns the map for the signed-in user.
         /// </summary>
         public IDictionary<Guid, string> PolicyIdandNumbers
         {
             get
             {
-                GetPolicyIdAndNumbers();
+                Task.Run(GetPolicyIdAndNumbers).Wait();
                 return _policyIdandNumbers;
             }
         }
@@ -58,7 +58,7 @@ namespace lormevex.TalnoRen.Service.Managers
         /// Fills the policy id to number map from cache, or from the connector by username, and
         /// caches the result for the medium period.
         /// </summary>
-        public async void GetPolicyIdAndNumbers()
+        public async Task GetPolicyIdAndNumbers()
         {
             var response = await _cacheRepository.GetItem<IDictionary<Guid, string>>(Domain.Models.Constants.GetPolicyIdAndNumbers);
             if (response == null)

@@ -8,6 +8,6 @@ namespace lormevex.TalnoRen.Mobile.Services.Interfaces
         /// <summary>
         /// Returns the text of the button that was picked.
         /// </summary>
-        Task<string> ShowActionSheet(string title, string cancel, string destruction, string[] buttons = null);
+        Task<string> ShowActionSheet(string title, string cancel, string destruction, params string[] buttons);
     }
 }

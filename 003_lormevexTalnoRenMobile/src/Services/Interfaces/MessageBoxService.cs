@@ -7,7 +7,7 @@ namespace lormevex.TalnoRen.Mobile.Services.Interfaces
     {
         private static Page CurrentMainPage => Application.Current.MainPage;
 
-        public async Task<string> ShowActionSheet(string title, string cancel, string destruction = null, string[] buttons = null)
+        public async Task<string> ShowActionSheet(string title, string cancel, string destruction = null, params string[] buttons)
         {
             // A null button list is replaced with an empty array before it is passed to
             // DisplayActionSheet.

@@ -4,10 +4,8 @@ using lormevex.TalnoRen.Domain;
 using lormevex.TalnoRen.Domain.Models;
 using lormevex.TalnoRen.Domain.Resources;
 using lormevex.TalnoRen.Mobile.Pages;
-using lormevex.TalnoRen.Mobile.Pages.Helpers;
 using lormevex.TalnoRen.Mobile.Pages.Home;
 using lormevex.TalnoRen.Mobile.Pages.Login;
-using lormevex.TalnoRen.Mobile.Pages.Support;
 using lormevex.TalnoRen.Mobile.Services;
 using lormevex.TalnoRen.Mobile.Validation;
 using lormevex.TalnoRen.Mobile.Validation.Interfaces;
@@ -148,6 +146,12 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Login
                 }
             }
         }
+        private bool _entryUserNameEnabled = true;
+        public bool EntryUserNameEnabled
+        {
+            get => _entryUserNameEnabled;
+            set => Set(ref _entryUserNameEnabled, value);
+        }
         public string AlertMessage
         {
             get => _alertMessage;
@@ -250,13 +254,13 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Login
                 {
                     switch (response.Response)
                     {
-                        case SignInResponse.Forbidden:
+                        case SignInResponse.Unauthenticated:
                             ErrorMessage = Strings.Unauthenticated;
                             break;
                         // Account details are stored before the policy is chosen. A stored policy
                         // id of Guid.Empty means none has been picked yet: with one policy it is
                         // picked automatically, with several the user chooses.
-                        case SignInResponse.NoError:
+                        case SignInResponse.Success:
                             await HandleSuccessfulLogin(_username, _password);
                             if (_securedStorage.GetCurrentPolicyId() == Guid.Empty)
                             {
@@ -286,17 +290,17 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Login
                         case SignInResponse.Failed:
                             ErrorMessage = Strings.Failed;
                             break;
-                        case SignInResponse.Expired:
+                        case SignInResponse.SuccessButPasswordExpired:
                             ErrorMessage = Strings.PasswordExpired;
                             break;
                         case SignInResponse.ActivationSent:
                             ErrorMessage = Strings.ActivationSent;
                             break;
-                        case SignInResponse.UserNotRegistered:
+                        case SignInResponse.AccountDoesNotExists:
                             ErrorMessage = Strings.Failed;
                             break;
 
-                        case SignInResponse.ActivationRequired:
+                        case SignInResponse.Inactive:
                             ErrorMessage = Strings.ActivationSent;
                             break;
                         case SignInResponse.LockedOut:
@@ -304,11 +308,11 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Login
                             break;
                         // The credentials are stored before the forced reset, so the reset page
                         // can act on the signed-in session.
-                        case SignInResponse.MustReset:
+                        case SignInResponse.SuccessButForcePasswordReset:
                             await HandleSuccessfulLogin(_username, _password);
                             await NavService.InsertAndGoBack(ServiceLocator.Current.GetInstance<ForceNewPasswordPage>());
                             break;
-                        case SignInResponse.Error:
+                        case SignInResponse.Errored:
                             ErrorMessage = Strings.DefaultError;
                             break;
                         default:
