@@ -280,7 +280,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels
                     {
                         await ChangeCoverageService.EnterChangeCoverage(new EnterChangeCoverageRequest
                         {
-                            EntryPoint = ChangeCoverageEntryPoint.AddPet
+                            EntryPoint = ChangeCoverageEntryPoint.HomePage
                         });
                     });
                 }
