@@ -23,6 +23,11 @@ namespace lormevex.TalnoRen.Mobile.Startup
                 // through the mapper.
                 Mapper.Initialize(cfg =>
                 {
+                    // This runtime's System.Linq also has private generic extension methods, which
+                    // AutoMapper 8 would make for every enumerable source (a string too) and fail on
+                    // their constraints; only public ones can fill a member, so the rest are left out.
+                    ((System.Collections.Generic.List<System.Reflection.MethodInfo>)((AutoMapper.Configuration.IProfileConfiguration)cfg).SourceExtensionMethods).RemoveAll(method => !method.IsPublic);
+
                     cfg.CreateMap<BankAccountItem, UpdateBankDetailsViewModel>()
                                 .ForMember(dest => dest.SelectedCard,
                                 opt => opt.MapFrom(src => src));

@@ -34,6 +34,7 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Misc
 
         public string LabelText
         {
+            get { return (string)GetValue(LabelTextProperty); }
             set { SetValue(LabelTextProperty, value); }
         }
 
@@ -155,15 +156,16 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Misc
 
         public bool IsPassword
         {
+            get { return (bool)GetValue(IsPasswordProperty); }
             set { SetValue(IsPasswordProperty, value); }
         }
 
 
         /// <summary>
-        /// The registered name "KeyboardType" matches the CLR property, not the field name, which
+        /// The registered name "KeyboardType" matches the CLR property and the field, which
         /// bindings need.
         /// </summary>
-        public static readonly BindableProperty KeyboardProperty =
+        public static readonly BindableProperty KeyboardTypeProperty =
             BindableProperty.Create(
                 propertyName: "KeyboardType",
                 returnType: typeof(Keyboard),
@@ -184,7 +186,8 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Misc
 
         public Keyboard KeyboardType
         {
-            set { SetValue(KeyboardProperty, value); }
+            get { return (Keyboard)GetValue(KeyboardTypeProperty); }
+            set { SetValue(KeyboardTypeProperty, value); }
         }
     }
 }

@@ -49,7 +49,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Home
 
         void GetPolicies()
         {
-            Policies = new List<PolicyItem>();
+            _policies = new List<PolicyItem>();
             var policyManager = ServiceLocator.Current.GetInstance<PolicyManager>();
 
             foreach (var item in policyManager.PolicyIdandNumbers)
