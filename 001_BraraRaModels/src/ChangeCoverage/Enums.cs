@@ -44,7 +44,10 @@ namespace BraraRa.Models.ChangeCoverage
             /// Numbers start at 1, so the default 0 of an int is not a valid insurance type.
             /// </summary>
             FullCoverage = 1,
-            AccidentOnly = 2
+            AccidentOnly = 2,
+            None = 3,
+            StandaloneWellness = 4,
+            CriticalCare = 5
         }
 
         public enum PolicyConversionSource

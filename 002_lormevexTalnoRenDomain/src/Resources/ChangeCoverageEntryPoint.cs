@@ -7,6 +7,10 @@ namespace lormevex.TalnoRen.Domain.Resources
     {
         AddPet,
         EditPet,
-        Summary
+        Summary,
+        HomePage,
+        MyPets,
+        PetDetails,
+        EditPetDetails
     }
 }

@@ -8,6 +8,9 @@ namespace lormevex.TalnoRen.Domain.Resources
     {
         Visited,
         Zip,
-        None
+        None,
+        Free,
+        Preferred,
+        Plus
     }
 }

@@ -1,6 +1,4 @@
-using lormevex.TalnoRen.Mobile.Controls;
 using lormevex.TalnoRen.Mobile.Extensions;
-using lormevex.TalnoRen.Mobile.Utils;
 using lormevex.TalnoRen.Mobile.ViewModels.Coverage;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 namespace lormevex.TalnoRen.Mobile.Pages.Coverage
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Pages/Coverage/FinalizeCoveragePage.xaml")]
     public partial class FinalizeCoveragePage : ContentPage
     {
         public FinalizeCoveragePage()

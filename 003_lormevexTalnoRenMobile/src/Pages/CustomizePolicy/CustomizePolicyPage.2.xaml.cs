@@ -56,9 +56,9 @@ namespace lormevex.TalnoRen.Mobile.Pages.CustomizePolicy
             {
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
-            // IsCurrent and IsSelected below resolve against this inner
-            // CoverageAmountItemViewModel, not against the row item.
-            coverageAmount.SetBinding(BindableObject.BindingContextProperty, new Binding("CoverageAmountItemViewModel"));
+            // The tile's own context is the CoverageAmountItemViewModel item, so its amount text,
+            // IsCurrent, IsSelected and the tap's parameter all come from that item.
+            coverageAmount.SetBinding(BindableObject.BindingContextProperty, new Binding("."));
             // Source is the page, so the path reads the command from the page's view model instead
             // of the cell's item, whose context has no such command.
             coverageAmount.SetBinding(CoverageAmount.SelectCommandProperty, new Binding(selectCommandPath, source: this));

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace lormevex.TalnoRen.Mobile.Pages.CustomizePolicy
 {
-    [XamlFilePath("Pages/CustomizePolicy/CustomizePolicyPage.xaml")]
     public partial class CustomizePolicyPage : ContentPage
     {
         /// <summary>
@@ -52,10 +51,9 @@ namespace lormevex.TalnoRen.Mobile.Pages.CustomizePolicy
             {
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
-            // This rebinds the control to the item's CoverageAmountItemViewModel. IsCurrent and
-            // IsSelected below then resolve against that inner view model, not the repeater item
-            // itself.
-            coverageAmount.SetBinding(BindableObject.BindingContextProperty, "CoverageAmountItemViewModel");
+            // This binds the control to the repeater item, a CoverageAmountItemViewModel, so
+            // IsCurrent, IsSelected and the tap's parameter come from that item.
+            coverageAmount.SetBinding(BindableObject.BindingContextProperty, ".");
             // The source is the page element named "selectcoveragepage", so the command comes from
             // the page's view model and not the item's. It is looked up when the cell is built,
             // and if the name is not found the binding has no source.
@@ -106,7 +104,7 @@ namespace lormevex.TalnoRen.Mobile.Pages.CustomizePolicy
             {
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
-            coverageAmount.SetBinding(BindableObject.BindingContextProperty, "CoverageAmountItemViewModel");
+            coverageAmount.SetBinding(BindableObject.BindingContextProperty, ".");
             // This is the wellness counterpart of ReimbursementPercentageSelectedCommand, resolved
             // on the same named page element.
             coverageAmount.SetBinding(CoverageAmount.SelectCommandProperty,

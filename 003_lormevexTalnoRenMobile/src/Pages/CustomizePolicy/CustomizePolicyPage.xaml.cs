@@ -8,6 +8,10 @@ namespace lormevex.TalnoRen.Mobile.Pages.CustomizePolicy
         public CustomizePolicyPage()
         {
             InitializeComponent();
+            ReimbursementLimitRepeater.ItemTemplate = CreateReimbursementTemplate();
+            DeductibleRepeater.ItemTemplate = CreateDeductibleTemplate();
+            ReimbursementPercentageRepeater.ItemTemplate = CreateReimbursementPercentageTemplate();
+            WellnessRepeater.ItemTemplate = CreateWellnessTemplate();
 
             // The page is its own binding context, so XAML bindings resolve against this page's
             // members.

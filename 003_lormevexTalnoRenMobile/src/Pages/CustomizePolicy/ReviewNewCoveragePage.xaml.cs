@@ -1,11 +1,7 @@
 using lormevex.TalnoRen.Domain;
-using lormevex.TalnoRen.Domain.Requests;
 using lormevex.TalnoRen.Mobile.CustomControls.ReviewCoverage;
 using lormevex.TalnoRen.Mobile.CustomControls.Standard;
 using lormevex.TalnoRen.Mobile.Extensions;
-using lormevex.TalnoRen.Mobile.Pages.Authenticated;
-using lormevex.TalnoRen.Mobile.Resources;
-using lormevex.TalnoRen.Mobile.ViewModels.CustomizePolicy;
 using lormevex.TalnoRen.Mobile.Converters;
 using BraraRa.Models;
 using Xamarin.CustomControls;

@@ -1,6 +1,5 @@
 using System;
 using lormevex.TalnoRen.Mobile.CustomRenderers;
-using lormevex.TalnoRen.Mobile.Helpers;
 using lormevex.TalnoRen.Mobile.ViewModels.NewPetAdd;
 using Xamarin.Forms;
 
@@ -11,6 +10,7 @@ namespace lormevex.TalnoRen.Mobile.Pages.NewPet
         public NewPetPage()
         {
             InitializeComponent();
+            ErrorMessagesRepeater.ItemTemplate = ValidationMessageTemplate;
         }
 
         protected override async void OnAppearing()

@@ -1,8 +1,5 @@
-using environment;
 using lormevex.TalnoRen.Domain.Models;
 using lormevex.TalnoRen.Mobile.CustomControls.Standard;
-using lormevex.TalnoRen.Service.Network;
-using lormevex.TalnoRen.Service.Service;
 using GalaSoft.MvvmLight.Ioc;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,41 +1,10 @@
-using Autofac;
-using lormevex.TalnoRen.Domain;
 using lormevex.TalnoRen.Mobile.CustomRenderers;
-using lormevex.TalnoRen.Mobile.Interfaces.SubmitClaim;
-using lormevex.TalnoRen.Mobile.ViewModel;
-using lormevex.TalnoRen.Service.SubmitClaim;
-using GalaSoft.MvvmLight.Ioc;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace lormevex.TalnoRen.Mobile.Pages.SubmitClaim
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubmitDetailsPage : KeyboardResizingAwareContentPage
     {
-        private SubmitClaimViewModel vm;
-
-        public SubmitDetailsPage()
-        {
-            InitializeComponent();
-
-            // The view model comes from the container as a shared instance, so state set here is
-            // seen by other claim pages.
-            vm = SimpleIoc.Default.GetInstance<SubmitClaimViewModel>();
-            
-            BindingContext = vm;
-        }
-
-        
-        protected override bool OnBackButtonPressed()
-        {
-            // Clearing happens before the base call so the shared singleton view model does not
-            // carry this claim into the next visit.
-            vm.CleanViewModel();
-            vm.IsDetailsFinished = true;
-            return base.OnBackButtonPressed();
-        }
-
         /// <summary>
         /// Page resources win over application resources; returns null when neither has the key, so
         /// callers use "as" or "is" and tolerate a missing style.

@@ -1,7 +1,6 @@
 using lormevex.TalnoRen.Domain;
 using lormevex.TalnoRen.Mobile.CustomControls.Misc;
 using lormevex.TalnoRen.Mobile.CustomControls.Standard;
-using lormevex.TalnoRen.Mobile.CustomControls.TextField;
 using lormevex.TalnoRen.Mobile.CustomRenderers;
 using lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim;
 using GalaSoft.MvvmLight;
@@ -21,6 +20,7 @@ namespace lormevex.TalnoRen.Mobile.Pages.SubmitClaim
 		public SubmitDetailsPage() 
 		{
             InitializeComponent();
+            vetlist.ItemTemplate = CreateVetItemTemplate();
 
 			BindingContextChanged += SubmitDetailsPage_BindingContextChanged;
             

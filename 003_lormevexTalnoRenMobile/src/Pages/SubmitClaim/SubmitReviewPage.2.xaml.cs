@@ -1,12 +1,10 @@
 using lormevex.TalnoRen.Mobile.CustomControls.SubmitClaim;
-using lormevex.TalnoRen.Mobile.Messages;
 using lormevex.TalnoRen.Mobile.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace lormevex.TalnoRen.Mobile.Pages.SubmitClaim
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubmitReviewPage : ContentPage
     {
         /// <summary>

@@ -13,6 +13,17 @@ namespace lormevex.TalnoRen.Mobile.Pages.SubmitClaim
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubmitReviewPage : ContentPage
     {
+        private SubmitReviewPage submitreviewpage;
+        private Label invselecttext;
+        private Label invedittext;
+        private Label IconText;
+        private Label boxname;
+        private Label BoxName;
+        private RepeaterView invoicerepeater;
+        private RepeaterView PetRepeater;
+        private Frame frame1;
+        private Frame frame2;
+
         public SubmitReviewPage()
         {
             InitializeComponent();
@@ -206,6 +217,10 @@ namespace lormevex.TalnoRen.Mobile.Pages.SubmitClaim
 
             Content = rootLayout;
         }
+
+        private DataTemplate CreateDocumentTemplate() => new DataTemplate(CreateDocumentCell);
+
+        private DataTemplate CreatePetTemplate() => new DataTemplate(() => new rc().LoadDataTemplate());
 
         private static T AppResource<T>(string key)
         {

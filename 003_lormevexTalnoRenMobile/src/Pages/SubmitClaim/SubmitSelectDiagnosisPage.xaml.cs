@@ -1,11 +1,9 @@
-using BraraRa.Mobile.CustomControls.Standard;
 using lormevex.TalnoRen.Mobile.CustomControls.SubmitClaim;
 using lormevex.TalnoRen.Mobile.CustomRenderers;
 using lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using lormevex.TalnoRen.Mobile.CustomControls.Misc;
-using lormevex.TalnoRen.Service.Mobile.Helpers;
 using lormevex.TalnoRen.Domain;
 
 namespace lormevex.TalnoRen.Mobile.Pages.SubmitClaim

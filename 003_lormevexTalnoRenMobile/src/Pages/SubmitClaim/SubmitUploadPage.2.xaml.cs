@@ -2,128 +2,18 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using lormevex.TalnoRen.Domain;
-using lormevex.TalnoRen.Domain.BLL.Managers;
 using lormevex.TalnoRen.Domain.Models;
 using lormevex.TalnoRen.Mobile.CustomControls.Misc;
 using lormevex.TalnoRen.Mobile.CustomControls.SubmitClaim;
 using lormevex.TalnoRen.Mobile.CustomRenderers;
-using lormevex.TalnoRen.Mobile.Messages;
-using lormevex.TalnoRen.Mobile.Pages.Popup;
-using GalaSoft.MvvmLight.Messaging;
-using GalaSoft.MvvmLight.Threading;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
 namespace lormevex.TalnoRen.Mobile.Pages.SubmitClaim
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubmitUploadPage : CustomContentPage
     {
-        public SubmitModel Model { get; set; }
-        public List<FileModel> Documents { get; set; }
-        public bool ShowFilePickerButtons { get; set; }
-        public bool ShowCameraButton { get; set; }
-
-        public SubmitUploadPage()
-        {
-            InitializeComponent();
-
-            // Gives the base page the title label from the header so the base class can set the
-            // header text.
-            base.HeaderTitleLabel = header.FindByName<Label>("title");
-
-            // Both capture options start enabled: picking a file and taking a photo.
-            ShowFilePickerButtons = true;
-            ShowCameraButton = true;
-            // The Zalrivio manager is registered when the page is built, so UpdateDocumentAsync can
-            // resolve it through IoCHelper.
-            IoCHelper.Instance.RegisterManager<ZalrivioManager>();
-        }
-
-        protected override async void OnNextClicked()
-        {
-            try
-            {
-                // The spinner is shown on the UI thread and its task is only awaited after the
-                // save, so the network call is not held up waiting for the dispatcher.
-                var completeFiltersingSpinnerTask = DispatcherHelper.CreateDispatchedAwaitableTask(() =>
-                {
-                    Messenger.Default.Send<ShowFilteringSpinnerMessage>();
-                });
-
-                //update invoice amount
-                Model.InvoiceAmount = invoiceText.Text;
-
-                // Only a claim that already has an Id saves its images and amount here. Without an
-                // Id the flow skips the save and moves straight to the proof-of-documents step.
-                if (!string.IsNullOrEmpty(Model.Id))
-                {
-                    var isSucceeded = await UpdateDocumentAsync();
-
-                    DispatcherHelper.CreateDispatchedAwaitableTask(() =>
-                    {
-                        Messenger.Default.Send<HideFilteringSpinnerMessage>();
-                    });
-
-                    // On a failed save the page shows the error and stays put, so the customer can
-                    // retry without losing the attached documents.
-                    if (!isSucceeded)
-                    {
-                        ShowErrorMessage();
-                        return;
-                    }
-                }
-
-                // A cancelled show-spinner task is ignored on purpose, so a dispatcher
-                // cancellation never blocks navigation to the next step.
-                try
-                {
-                    await completeFiltersingSpinnerTask;
-                }
-                catch (TaskCanceledException)
-                {
-                }
-
-                await ConstantsHelper.GetPage(this).Navigation.PushAsync(new SubmitProofDocumentPage()
-                {
-                    Model = Model
-                });
-            }
-            catch
-            {
-                // Any exception in the save or the navigation ends here. The spinner is hidden,
-                // nothing is rethrown, and the page stays where it is.
-                DispatcherHelper.CreateDispatchedAwaitableTask(() =>
-                {
-                    Messenger.Default.Send<HideFilteringSpinnerMessage>();
-                });
-            }
-        }
-
-        /// <summary>
-        /// Sends the ids of all attached documents together with the invoice amount in one request.
-        /// With no documents it makes no call and reports success, so the flow can continue.
-        /// </summary>
-        private async Task<bool> UpdateDocumentAsync()
-        {
-            if (Documents.Count > 0)
-            {
-                var idList = Documents.Select(x => x.Id).ToList();
-
-                var zalrivioManager = IoCHelper.Instance.MyManager;
-                var isSucceeded = await zalrivioManager.UpdateClaimInvoiceImages(Model.Id,
-                    new UpdateClaimInvoiceImagesRequestBody()
-                    {
-                        InvoiceAmount = Model.InvoiceAmount.Replace("$", string.Empty),
-                        ImageIds = idList
-                    });
-                return isSucceeded;
-            }
-
-            return true;
-        }
-
         private ViewCellExtraContext LoadDocumentTemplate()
         {
             var viewCell = new ViewCellExtraContext();

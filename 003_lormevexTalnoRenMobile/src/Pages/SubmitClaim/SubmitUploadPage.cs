@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace lormevex.TalnoRen.Mobile.Pages.SubmitClaim
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubmitUploadPage : CustomContentPage
     {
         public SubmitUploadPage()

@@ -228,6 +228,10 @@ namespace lormevex.TalnoRen.Mobile.Pages.SubmitClaim
             Content = rootLayout;
         }
 
+        private object LoadRepeaterTemplate() => LoadDocumentTemplate();
+
+        private object LoadClaimFormRepeaterTemplate() => LoadDataTemplate();
+
         /// <summary>
         /// Builds one bullet row: a bold coloured dot span followed by the text span.
         /// </summary>

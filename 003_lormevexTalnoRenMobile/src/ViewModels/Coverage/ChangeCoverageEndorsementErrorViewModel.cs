@@ -58,7 +58,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
         /// </summary>
         async void HandleBackToHomeCmd(object obj)
         {
-            await Application.Current.MainPage.Navigation.PushAsync(new HomePage(new HomeViewModel()));
+            await Application.Current.MainPage.Navigation.PushAsync(new HomePage(CommonServiceLocator.ServiceLocator.Current.GetInstance<HomeViewModel>()));
         }
     }
 }

@@ -9,7 +9,6 @@ using lormevex.TalnoRen.Mobile.Pages.NewPet;
 using lormevex.TalnoRen.Service.Interfaces;
 using lormevex.TalnoRen.Domain.Models;
 using lormevex.TalnoRen.Mobile.ViewModels.Documents;
-using lormevex.TalnoRen.Mobile.Views.NewPet;
 using CommonServiceLocator;
 using BraraRa.Models.ChangeCoverage;
 using BraraRa.Models.Responses;

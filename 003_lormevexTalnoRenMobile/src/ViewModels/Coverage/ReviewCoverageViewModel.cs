@@ -17,6 +17,7 @@ using lormevex.TalnoRen.Service.Managers;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using BraraRa.Models.ChangeCoverage;
+using BraraRa.Models.ChangeCoverage.Enums;
 using BraraRa.Models.Responses;
 using lormevex.TalnoRen.Mobile.ViewModels.NewPetAdd;
 using Task = System.Threading.Tasks.Task;

@@ -576,7 +576,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.NewPetAdd
             get
             {
                 if (_vetVisitYes) return VetVisit.Yes;
-                return _vetVisitNo ? VetVisit.No : VetVisit.NotSet;
+                return _vetVisitNo ? VetVisit.No : VetVisit.None;
             }
             set
             {

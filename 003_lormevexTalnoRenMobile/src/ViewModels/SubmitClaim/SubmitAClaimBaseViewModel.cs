@@ -3,7 +3,6 @@ using System.Windows.Input;
 using Acr.UserDialogs;
 using lormevex.TalnoRen.Domain;
 using lormevex.TalnoRen.Mobile.Pages;
-using lormevex.TalnoRen.Mobile.Service;
 using Xamarin.Forms;
 
 namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim

@@ -13,6 +13,7 @@ using lormevex.TalnoRen.Mobile.Utilities;
 using BraraRa.Models.SubmitAClaim;
 using Xamarin.Forms;
 using System.IO;
+using Constants = lormevex.TalnoRen.Domain.Models.Constants;
 
 namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
 {

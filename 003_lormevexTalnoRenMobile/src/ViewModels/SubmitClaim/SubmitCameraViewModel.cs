@@ -3,7 +3,6 @@ using System.Windows.Input;
 using lormevex.TalnoRen.Domain;
 using lormevex.TalnoRen.Domain.Resources;
 using lormevex.TalnoRen.Mobile.Pages;
-using lormevex.TalnoRen.Mobile.Service;
 using Xamarin.Forms;
 using System.IO;
 

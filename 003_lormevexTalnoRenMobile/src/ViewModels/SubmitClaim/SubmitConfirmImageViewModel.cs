@@ -58,7 +58,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
             // currentPage is 1-based, so page 2 of 3 reads index 1.
             if (document.Pages.Count == 1)
             {
-                PageTitle = _currentInvoiceOrClaim == InvoiceOrClaim.AClaim
+                PageTitle = _currentInvoiceOrClaim == InvoiceOrClaim.ClaimForm
                     ? Strings.UploadedClaimForm
                     : Strings.UploadedInvoice;
                 _currentPage = document.Pages.First();
@@ -74,13 +74,13 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
             }
 
             //make sure doccategory is set
-            _currentPage.DocumentCategory = _currentInvoiceOrClaim == InvoiceOrClaim.AClaim
+            _currentPage.DocumentCategory = _currentInvoiceOrClaim == InvoiceOrClaim.ClaimForm
                 ? DocumentCategory.ClaimForm
                 : DocumentCategory.Invoice;
 
             var submission = await SubmitAClaimManager.GetSubmission();
 
-            if (_currentInvoiceOrClaim == InvoiceOrClaim.AClaim)
+            if (_currentInvoiceOrClaim == InvoiceOrClaim.ClaimForm)
             {
                 // Only claims need the pet list. Step 4 of BuildQuestion reads PetList without a
                 // null check, so it must be loaded before BuildQuestion runs.
@@ -484,7 +484,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
         private void BuildQuestion()
         {
             ErrorMessage = null;
-            if (_currentInvoiceOrClaim == InvoiceOrClaim.AClaim)
+            if (_currentInvoiceOrClaim == InvoiceOrClaim.ClaimForm)
             {
                 //All Claim Forms will have these steps 
                 if (_currentStep == 0)
@@ -635,7 +635,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
             // IndexOf is 0-based, while InitializeViewModel expects a 1-based page number, hence
             // the +1.
             var pageNumber = document.Pages.IndexOf(page);
-            await InitializeViewModel(document, InvoiceOrClaim.AClaim, pageNumber + 1);
+            await InitializeViewModel(document, InvoiceOrClaim.ClaimForm, pageNumber + 1);
             // Set after InitializeViewModel, because that call resets the step to 0. BuildQuestion
             // is then run again so the pet question replaces the step-0 question.
             _currentStep = PetSelectionStep;

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using lormevex.TalnoRen.Domain;
 using lormevex.TalnoRen.Domain.Models;
-using lormevex.TalnoRen.Domain.Models.Responses.ClaimNumberLookup;
 using lormevex.TalnoRen.Domain.Resources;
 using lormevex.TalnoRen.Mobile.Pages;
 using lormevex.TalnoRen.Mobile.Pages.SubmitClaim;
@@ -21,6 +20,7 @@ using Plugin.Permissions.Abstractions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using PermissionStatus = Plugin.Permissions.Abstractions.PermissionStatus;
+using Constants = lormevex.TalnoRen.Domain.Models.Constants;
 
 namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
 {
@@ -121,7 +121,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
                 // null here.
                 if (result != null && result.Item1)
                 {
-                    using var stream = File.Open(result.Item2.FullPath, FileMode.Open);
+                    using var stream = System.IO.File.Open(result.Item2.FullPath, FileMode.Open);
                     fileBytes = new byte[stream.Length];
                     fileName = result.Item2.FileName;
                     // The cast to int limits a single read to files under 2 GB.
