@@ -6,6 +6,7 @@ using BraraRa.Models.SubmitAClaim;
 using BraraRa.Models.SubmitAClaim.Enums;
 using lormevex.TalnoRen.Domain;
 using lormevex.TalnoRen.Domain.Helpers;
+using lormevex.TalnoRen.Domain.Resources;
 using Xunit;
 
 namespace TalnoRen.Tests
@@ -25,6 +26,16 @@ namespace TalnoRen.Tests
             CultureInfo.CurrentCulture = new CultureInfo("en-US");
             try { Assert.Equal(expected, text.IsCurrencyText()); }
             finally { CultureInfo.CurrentCulture = previous; }
+        }
+
+        [Theory]
+        [InlineData("Preferred", VetCategory.Preferred)]
+        [InlineData("Plus", VetCategory.Plus)]
+        [InlineData("Zip", VetCategory.Zip)]
+        [InlineData("Unheard", VetCategory.None)]
+        public void MapClinicToVet_reads_the_portal_category_the_claim_vet_list_filters_on(string category, VetCategory expected)
+        {
+            Assert.Equal(expected, new Clinic { Name = "Vet", Category = category }.MapClinicToVet().Category);
         }
 
         [Fact]
