@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using BraraRa.Models.Lib.Authentication;
 using BraraRa.Models.Requests;
@@ -19,6 +20,10 @@ namespace TalnoRen.Tests
     public class PortalSignInTests
     {
         private const string PortalUrl = "http://127.0.0.1:5081";
+
+        /// <summary>Config reads the URL once, when any test first touches it (Strings does), so it is set as the tests load.</summary>
+        [ModuleInitializer]
+        internal static void PointTheAppAtThePortal() => Environment.SetEnvironmentVariable("TALNOREN_API_URL", PortalUrl + "/api");
 
         /// <summary>The services ApiConnectionBase resolves through the service locator.</summary>
         private sealed class Locator : ServiceLocatorImplBase
