@@ -4,7 +4,6 @@ using lormevex.TalnoRen.Domain;
 using lormevex.TalnoRen.Service.Managers;
 using Xamarin.Forms;
 using lormevex.TalnoRen.Domain.Models;
-using lormevex.TalnoRen.Domain.Resources;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Plugin.DeviceInfo;
