@@ -25,9 +25,7 @@ namespace PhoneStandIn
 
         static Application CreateApp()
         {
-            // Not yet built: 003's App (src/App.xaml.cs) is still in 003's "not yet built" list. Once it builds, this
-            // body becomes: return new lormevex.TalnoRen.Mobile.App();
-            throw new NotSupportedException("003's App is not built yet");
+            return new lormevex.TalnoRen.Mobile.App();
         }
     }
 }

@@ -24,11 +24,7 @@ namespace TalnoRen.Tests
 {
     public class PortalSignInTests
     {
-        private const string PortalUrl = "http://127.0.0.1:5081";
-
-        /// <summary>Config reads the URL once, when any test first touches it (Strings does), so it is set as the tests load.</summary>
-        [ModuleInitializer]
-        internal static void PointTheAppAtThePortal() => Environment.SetEnvironmentVariable("TALNOREN_API_URL", PortalUrl + "/api");
+        private static readonly string PortalUrl = AppHarness.PortalUrl;
 
         /// <summary>The services ApiConnectionBase resolves through the service locator.</summary>
         private sealed class Locator : ServiceLocatorImplBase
@@ -54,8 +50,6 @@ namespace TalnoRen.Tests
         [InlineData("wrong", SignInResponse.Failed, false)]
         public async Task Sign_in_stores_the_portal_cookie_that_later_calls_send_back(string password, SignInResponse expected, bool signedIn)
         {
-            // Config reads the URL once, so it is set before any connector runs.
-            Environment.SetEnvironmentVariable("TALNOREN_API_URL", PortalUrl + "/api");
             await using var portal = await PortalServer.Start(PortalUrl);
             var storage = new SecuredStorage(new CryptoUtilities());
             Xamarin.Essentials.SecureStorage.Remove("pauthCookie");

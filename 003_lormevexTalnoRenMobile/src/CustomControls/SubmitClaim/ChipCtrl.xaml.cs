@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Input;
-using lormevex.TalnoRen.Domain.DataModel.SubmitClaim;
 using lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim;
 using Microsoft.AppCenter.Analytics;
 using Xamarin.Forms;
