@@ -240,6 +240,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.MyAccount
                 {
                     _accountDetails = value;
                     RaisePropertyChanged(nameof(AccountDetails));
+                    RaisePropertyChanged(nameof(Email));
                 }
             }
         }
