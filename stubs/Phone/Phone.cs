@@ -259,7 +259,7 @@ namespace PhoneStandIn
         }
 
         // What a phone's platform does as pages come and go: the page shown gets OnAppearing, the pages no longer shown
-        // get OnDisappearing, and the page is laid out on the screen.
+        // get OnDisappearing, the page is laid out on the screen and its web views load.
         void Refresh()
         {
             var chain = PageChain();
@@ -277,6 +277,8 @@ namespace PhoneStandIn
                 if (page.Bounds.Width <= 0 || page.Bounds.Height <= 0)
                     page.Layout(bounds);
             }
+            if (chain.Count > 0)
+                WebRenderer.Load(chain[chain.Count - 1]);
         }
 
         // The shown page and the pages that hold it: the top modal page, else the main page, down through navigation.

@@ -18,6 +18,8 @@ namespace PortalStandIn
         public AlertStatus Alert { get; set; }
         public VersionPolicy Versions { get; set; }
         public Rates Rates { get; set; }
+        /// <summary>While set, the portal API drops each connection unanswered, as an unreachable portal does.</summary>
+        public bool ApiUnreachable { get; set; }
         public List<Account> Accounts { get; set; }
         public List<Policy> Policies { get; set; }
         public Dictionary<string, string> States { get; set; }

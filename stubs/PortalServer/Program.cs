@@ -63,6 +63,14 @@ namespace PortalStandIn
             });
             app.MapPost("/api/{controller}/{action}", async (HttpContext http, string controller, string action) =>
             {
+                lock (data)
+                {
+                    if (data.ApiUnreachable)
+                    {
+                        http.Abort();
+                        return Results.Empty;
+                    }
+                }
                 if (!routes.TryGet(controller + "/" + action, out var route))
                 {
                     return Results.NotFound();

@@ -46,21 +46,21 @@ namespace TalnoRen.Tests
         }
 
         /// <summary>A fresh device and portal; <paramref name="before"/> may change the portal's data before the app starts.</summary>
-        public static async Task<AppHarness> Start(Action<PortalServerHandle> before = null)
+        public static async Task<AppHarness> Start(Action<PortalServerHandle> before = null, string expected = null)
         {
             var harness = await StartPortal();
             before?.Invoke(harness.Portal);
-            harness.StartApp();
+            harness.StartApp(expected);
             return harness;
         }
 
-        /// <summary>Starts (or starts again, as after closing the app) the app on the phone.</summary>
-        public string StartApp()
+        /// <summary>Starts (or starts again, as after closing the app) the app on the phone; waits for <paramref name="expected"/> (the login screen by default).</summary>
+        public string StartApp(string expected = null)
         {
             Phone?.Dispose();
             Phone = new Phone();
             Phone.Start(() => new lormevex.TalnoRen.Mobile.App());
-            return Phone.Run("wait " + lormevex.TalnoRen.Domain.Strings.SIGNIN);
+            return Phone.Run("wait " + (expected ?? lormevex.TalnoRen.Domain.Strings.SIGNIN));
         }
 
         /// <summary>Runs the user's commands one after another and gives the last screen.</summary>
