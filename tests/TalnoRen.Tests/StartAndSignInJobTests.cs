@@ -122,14 +122,15 @@ namespace TalnoRen.Tests
         }
 
         [Theory]
-        [InlineData("jdoe", "Secret#1", "Rex")]
-        [InlineData("jdoe", "wrong", "The Username or Password you entered is incorrect")]
-        [InlineData("nobody", "Secret#1", "The Username or Password you entered is incorrect")]
-        [InlineData("bgray", "Gray#2024", "Your account is currently locked out")]
-        [InlineData("kreset", "Temp#1234", "Choose a New Password")]
-        public async Task Each_sign_in_answer_shows_its_page_or_message(string username, string password, string expected)
+        [InlineData("jdoe", "Secret#1", true, "Rex")]
+        [InlineData("jdoe", "wrong", true, "The Username or Password you entered is incorrect")]
+        [InlineData("nobody", "Secret#1", true, "The Username or Password you entered is incorrect")]
+        [InlineData("jdoe", "Secret#1", false, "You have not activated your account yet")]
+        [InlineData("bgray", "Gray#2024", true, "Your account is currently locked out")]
+        [InlineData("kreset", "Temp#1234", true, "Choose a New Password")]
+        public async Task Each_sign_in_answer_shows_its_page_or_message(string username, string password, bool active, string expected)
         {
-            await using var app = await AppHarness.Start();
+            await using var app = await AppHarness.Start(portal => portal.Data.Account("jdoe").IsActive = active);
 
             var screen = app.Run($"type 1 {username}", $"type 2 {password}", "tap Sign In", NoFingerprint, "wait " + expected);
 
