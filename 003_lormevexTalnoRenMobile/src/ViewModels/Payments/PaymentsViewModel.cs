@@ -97,6 +97,11 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Payments
             SetAddress();
             BankListVisible = true;
             PopulateFormattedNumber();
+            // The texts below are worked out lazily from the loaded data: clear them and tell the page
+            // to read every property again, so a reload after a save shows the saved values.
+            _paymentScheduleDateString = _monthlyPaymentAmount = _modalityPaymentText = _policyRenewalDateString = _reimbursementMethodString = _cardName = null;
+            _bankItem = null;
+            RaisePropertyChanged(string.Empty);
             // Written last so the flag is set only after every load step above has finished
             // without throwing; RefreshViewModel skips reloading while it is still cached.
             await _cache.InsertItem(Constants.PaymentsDataValid, true, DateTimeOffset.Now.AddSeconds(Constants.MediumCacheSeconds));
@@ -156,8 +161,8 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Payments
             }
         }
         /// <summary>
-        /// Computed once from the billing response on first read and cached in the field; a later
-        /// reload of _billingResponse does not change it unless the setter is used.
+        /// Computed from the billing response on first read and cached in the field until
+        /// InitializeViewModel loads it again.
         /// </summary>
         public string PaymentScheduleDateString
         {
