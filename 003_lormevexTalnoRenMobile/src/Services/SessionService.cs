@@ -23,7 +23,7 @@ namespace lormevex.TalnoRen.Mobile.Services
         /// Public and mutable, so a new value affects only later ExtendSession calls, not an expiry
         /// that is already set.
         /// </summary>
-        public TimeSpan SessionDuration = TimeSpan.FromMinutes(5);
+        public TimeSpan SessionDuration = TimeSpan.FromMinutes(Domain.Models.Constants.SessionDurationMinutes);
 
         public EventHandler OnSessionExpired;
         private DateTime sessionExpirationTime;

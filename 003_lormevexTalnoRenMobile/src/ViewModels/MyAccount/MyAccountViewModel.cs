@@ -294,6 +294,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.MyAccount
                     // Stored account details are removed before the stack is reset to login, so
                     // nothing from the session remains once the login page is shown.
                     _securedStorage.RemoveAccountDetails();
+                    Services.SessionService.Instance.EndTrackSession();
                     await NavService.UnstackAllGoBack(CommonServiceLocator.ServiceLocator.Current.GetInstance<LoginPage>());
                     break;
                 case "Password":
