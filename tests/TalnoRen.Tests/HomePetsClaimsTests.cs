@@ -27,6 +27,7 @@ namespace TalnoRen.Tests
             Assert.Contains("CONTACT", app.Run("screen"));
             var screen = app.Run("tap Rex", "wait Pre-existing Conditions");
 
+            Assert.Contains(Strings.IllnessCoverageBegins + ": ", screen);
             Assert.Contains("Allergic dermatitis", screen);
             Assert.Contains("C100103 | Lakewood Vet Clinic", screen);
         }
