@@ -24,7 +24,9 @@ namespace TalnoRen.Tests
         {
             await using var app = await SignedIn();
 
-            Assert.Contains("CONTACT", app.Run("screen"));
+            var home = app.Run("screen");
+            Assert.Contains("CONTACT", home);
+            Assert.DoesNotContain(Strings.PolicyCanceled, home);
             var screen = app.Run("tap Rex", "wait Pre-existing Conditions");
 
             Assert.Contains(Strings.IllnessCoverageBegins + ": ", screen);
