@@ -20,6 +20,7 @@ namespace PhoneStandIn
             Xamarin.Essentials.MediaPicker.Picker = what => Ask(phone, DialogKind.File, what);
             Plugin.FilePicker.CrossFilePicker.Picker = what => Ask(phone, DialogKind.File, what);
             Plugin.Media.CrossMedia.Camera = what => Ask(phone, DialogKind.Camera, what);
+            PhoneCameraView.Phone = phone;
             DependencyService.RegisterSingleton<IShare>(new PhoneShare(phone));
             DependencyService.RegisterSingleton<IPicturePicker>(new PhonePicturePicker(phone));
             DependencyService.RegisterSingleton<IAuthenticationHelperService>(new PhoneAuthenticationHelper());

@@ -65,6 +65,9 @@ namespace PhoneStandIn
             }
             switch (element)
             {
+                case lormevex.TalnoRen.Mobile.CustomControls.Camera.CameraView camera:
+                    PhoneCameraView.Attach(camera);
+                    return;
                 case Label label:
                     VisitLabel(label, owner);
                     return;
@@ -298,9 +301,10 @@ namespace PhoneStandIn
 
         static IEnumerable<Element> Children(Element element)
         {
-            var children = ((IElementController)element).LogicalChildren;
+            // A copy: a page may add children while it is laid out, as the reader walks them.
+            var children = ((IElementController)element).LogicalChildren.ToList();
             if (element is Grid)
-                return children.OrderBy(c => Grid.GetRow(c)).ThenBy(c => Grid.GetColumn(c));
+                return children.OrderBy(c => Grid.GetRow(c)).ThenBy(c => Grid.GetColumn(c)).ToList();
             return children;
         }
 

@@ -18,12 +18,22 @@ namespace PhoneStandIn
             : verb == "toggle" ? kind == TargetKind.Switch || kind == TargetKind.CheckBox
             : kind == TargetKind.Picker || kind == TargetKind.DatePicker || kind == TargetKind.TimePicker;
 
+        // The entry the user typed into keeps the focus (and its keyboard) until the finger goes elsewhere.
+        static InputView typingInto;
+
         public static string Tap(Target target)
         {
             if (!IsTappable(target.Kind))
                 return $"[{target.Number}] is not tapped: {(target.Kind == TargetKind.Entry ? "type" : "pick")} instead";
             if (Disabled(target))
                 return $"[{target.Number}] is disabled";
+            // The tap reaches its element while the entry still has the focus; the entry then loses it.
+            try { return TapElement(target); }
+            finally { StopTyping(); }
+        }
+
+        static string TapElement(Target target)
+        {
             switch (target.Kind)
             {
                 case TargetKind.Button:
@@ -83,7 +93,14 @@ namespace PhoneStandIn
             var input = (InputView)target.Element;
             if (input.MaxLength >= 0 && text.Length > input.MaxLength)
                 text = text.Substring(0, input.MaxLength);
-            Focused(input, () => ((IElementController)input).SetValueFromRenderer(TextProperty(input), text));
+            if (typingInto != input)
+            {
+                StopTyping();
+                input.FocusChangeRequested += FocusRequested;
+                ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+                typingInto = input;
+            }
+            ((IElementController)input).SetValueFromRenderer(TextProperty(input), text);
             return null;
         }
 
@@ -93,6 +110,7 @@ namespace PhoneStandIn
                 return $"[{target.Number}] has no on and off";
             if (Disabled(target))
                 return $"[{target.Number}] is disabled";
+            StopTyping();
             var controller = (IElementController)target.Element;
             if (target.Element is Switch toggle)
                 controller.SetValueFromRenderer(Switch.IsToggledProperty, !toggle.IsToggled);
@@ -107,6 +125,7 @@ namespace PhoneStandIn
                 return $"[{target.Number}] has nothing to pick";
             if (Disabled(target))
                 return $"[{target.Number}] is disabled";
+            StopTyping();
             var element = (VisualElement)target.Element;
             var controller = (IElementController)element;
             switch (element)
@@ -150,6 +169,24 @@ namespace PhoneStandIn
             controller.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
             change();
             controller.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+        }
+
+        static void StopTyping()
+        {
+            var input = typingInto;
+            if (input == null)
+                return;
+            typingInto = null;
+            input.FocusChangeRequested -= FocusRequested;
+            ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+        }
+
+        // What a renderer does when the app calls Focus() or Unfocus() on the entry being typed into.
+        static void FocusRequested(object sender, VisualElement.FocusRequestArgs request)
+        {
+            if (!request.Focus && sender == typingInto)
+                StopTyping();
+            request.Result = true;
         }
 
         static BindableProperty TextProperty(InputView input) =>

@@ -1,0 +1,40 @@
+// Part of the phone stand-in: plays the native renderer of the app's CameraView (CustomControls/Camera), which the
+// app leaves to each platform. Its take-picture command opens the camera; the user answers with `photo PATH`, and the
+// image read from PATH is handed to the view (ImageBytes, IsCaptured) as a renderer hands over the captured picture.
+using System.IO;
+using System.Runtime.CompilerServices;
+using lormevex.TalnoRen.Mobile.CustomControls.Camera;
+using lormevex.TalnoRen.Mobile.CustomControls.Camera.Events;
+
+namespace PhoneStandIn
+{
+    static class PhoneCameraView
+    {
+        static readonly ConditionalWeakTable<CameraView, object> attached = new ConditionalWeakTable<CameraView, object>();
+
+        // The phone has one camera: views that ask while it is open share the picture it takes.
+        static bool open;
+
+        public static Phone Phone { get; set; }
+
+        /// <summary>Makes the renderer of a shown camera view, once.</summary>
+        public static void Attach(CameraView view)
+        {
+            if (attached.TryGetValue(view, out _))
+                return;
+            attached.Add(view, null);
+            view.CommandCamera += async (sender, command) =>
+            {
+                if (command.CamCommand != CameraCommandEventArgs.CameraCommand.TakePicture || open)
+                    return;
+                open = true;
+                var path = await DeviceServices.Ask(Phone, DialogKind.Camera, "take a photo");
+                open = false;
+                if (path == null)
+                    return;
+                view.ImageBytes = File.ReadAllBytes(path);
+                view.IsCaptured = true;
+            };
+        }
+    }
+}
