@@ -17,12 +17,14 @@ namespace TalnoRen.Tests
                 "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4z8AAAAMBAQDJ/pLvAAAAAElFTkSuQmCC"));
         }
 
-        // From the login screen to the details step of a new claim.
-        static async Task<AppHarness> AtDetails()
+        // From the login screen to the details step of a new claim, from Home's card or another entry.
+        static async Task<AppHarness> AtDetails(string entry = "tap NEW CLAIM")
         {
             var app = await AppHarness.Start();
             app.SignIn("jdoe", "Secret#1", "No Thanks");
-            app.Run("cancel", "wait NEW CLAIM", "tap NEW CLAIM", "wait Start A Claim", "tap Start A Claim", "wait Invoice Amount");
+            app.Run("cancel", "wait NEW CLAIM");
+            app.Run(entry.Split(';'));
+            app.Run("wait Start A Claim", "tap Start A Claim", "wait Invoice Amount");
             return app;
         }
 
@@ -75,10 +77,12 @@ namespace TalnoRen.Tests
             Assert.DoesNotContain("Page 1", screen);
         }
 
-        [Fact]
-        public async Task Cancelling_a_claim_asks_then_returns_home_and_deletes_the_session()
+        [Theory]
+        [InlineData("tap NEW CLAIM")]
+        [InlineData("tap MY PETS;wait Start A New Claim;tap Start A New Claim")]
+        public async Task Cancelling_a_claim_asks_then_returns_home_and_deletes_the_session(string entry)
         {
-            await using var app = await AtDetails();
+            await using var app = await AtDetails(entry);
             Assert.Single(app.Portal.Data.ClaimSessions);
 
             var screen = app.Run("tap Cancel", "ok", "wait NEW CLAIM");

@@ -37,8 +37,8 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
         }
 
         /// <summary>
-        /// Must complete before the start command runs, otherwise SessionData is null when passed
-        /// on.
+        /// Run by the Home card before the page opens; the start command runs it when the page was
+        /// opened without it (My Pets, pet details, documents, start another).
         /// </summary>
         public async Task InitializeViewModel()
         {
@@ -77,6 +77,8 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
             SetBusy(Strings.Loading);
             try
             {
+                if (SessionData == null)
+                    await InitializeViewModel();
                 // The details view model is resolved and initialized off the UI thread; navigation
                 // waits until it is ready.
                 SubmitDetailsViewModel model = await System.Threading.Tasks.Task.Run(async () =>
