@@ -51,6 +51,23 @@ namespace TalnoRen.Tests
             Assert.Contains($"{claim.Number} | Lakewood Vet Clinic", screen);
         }
 
+        [Fact]
+        public async Task A_claim_for_two_pets_asks_a_diagnosis_for_each_and_makes_a_claim_for_each()
+        {
+            await using var app = await AtDetails();
+            app.Run("type 2 a", "tap Lakewood", "type Invoice Amount 99", "pick 6 " + Day(2), "tap Next", "wait Select File",
+                "tap Select File", "file " + Invoice, "wait Is this page part", "tap Yes - Upload Page", "wait Add another page",
+                "tap Continue", "wait Mittens", "tap Rex", "tap Mittens", "tap Next - Add Pet Diagnosis", "wait Next Pet",
+                "type 3 vom", "tap Vomiting", "tap Next Pet", "wait Mittens", "type 3 ear", "tap Ear infection", "tap Next");
+
+            var screen = app.Run("wait Submit Claim", "tap Submit Claim", "wait Start Another Claim");
+
+            Assert.Contains("Claim for Rex", screen);
+            Assert.Contains("Claim for Mittens", screen);
+            var claims = app.Portal.Data.Policies.SelectMany(p => p.Pets).Where(p => p.Name is "Rex" or "Mittens").Select(p => p.Claims.Last().Diagnosis);
+            Assert.Equal(new[] { "Vomiting", "Ear infection" }, claims);
+        }
+
         [Theory]
         [InlineData(10000, "tap Next", "The claim submission period is your policy year plus 60 days")]
         [InlineData(-30, "tap Next", "Please enter an invoice date that is not in the future.")]
