@@ -269,6 +269,7 @@ namespace PhoneStandIn
             {
                 ((IVisualElementController)page).IsPlatformEnabled = true;
                 page.SendAppearing();
+                PhoneCameraRenderer.Render(this, page);
             }
             appeared = chain;
             foreach (var page in chain)

@@ -111,6 +111,7 @@ namespace lormevex.TalnoRen.Mobile.Startup
             builder.RegisterType<PetDetailViewModel>().As<PetDetailViewModel>();
             builder.RegisterType<UploadPetPictureViewModel>().As<UploadPetPictureViewModel>();
             builder.RegisterType<NewPetViewModel>().As<NewPetViewModel>();
+            builder.RegisterType<NewPetCameraViewModel>().As<NewPetCameraViewModel>();
             builder.RegisterType<ReviewCoverageViewModel>().As<ReviewCoverageViewModel>();
             builder.RegisterType<CustomizeCoverageViewModel>().As<CustomizeCoverageViewModel>();
             builder.RegisterType<PaymentsViewModel>().As<PaymentsViewModel>();
@@ -194,6 +195,7 @@ namespace lormevex.TalnoRen.Mobile.Startup
             builder.RegisterType<RegisterConfirmationPage>().As<RegisterConfirmationPage>();
             builder.RegisterType<ForceNewPasswordPage>().As<ForceNewPasswordPage>();
             builder.RegisterType<NewPetAckPage>().As<NewPetAckPage>();
+            builder.RegisterType<NewPetCameraPage>().As<NewPetCameraPage>();
             builder.RegisterType<UploadPetPicturePage>().As<UploadPetPicturePage>();
             builder.RegisterType<NetworkOfflinePage>().As<NetworkOfflinePage>();
             builder.RegisterType<ChooseImagePage>().As<ChooseImagePage>();
