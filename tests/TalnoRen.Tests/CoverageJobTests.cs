@@ -64,8 +64,20 @@ namespace TalnoRen.Tests
         public async Task Cancel_from_a_step_ends_the_session_on_home()
         {
             await using var app = await SignedIn();
-            app.Run("wait ADD PET", "tap 7", "wait Your Renewal Date:", "tap Next", "wait Tell Us About Your New Pet", "tap Cancel");
+            app.Run("wait MY PETS", "tap 3", "wait Previously Insured Pets", "tap Add Pet", "wait Add New Pet", "tap Add New Pet",
+                "wait Your Renewal Date:", "tap Next", "wait Tell Us About Your New Pet", "tap Cancel");
             Assert.Contains("== HomePage ==", app.Run("ok", "wait ADD PET"));
+        }
+
+        [Fact]
+        public async Task Cancelling_one_pet_s_changes_restores_its_coverage()
+        {
+            await using var app = await SignedIn();
+            app.Run("wait MY PETS", "tap 3", "wait Previously Insured Pets", "tap 1", "wait Change Coverage", "tap Change Coverage",
+                "wait Rex’s Brightpaw Plan", "tap Change Coverage", "wait Annual Deductible", "tap $500", "tap Next", "wait Cancel Changes");
+            var review = app.Run("tap Cancel Changes", "wait Rex’s Brightpaw Plan");
+            Assert.Contains("Annual Deductible\n$250\n", review.Replace("\r", ""));
+            Assert.DoesNotContain("Cancel Changes", review);
         }
 
         [Fact]
