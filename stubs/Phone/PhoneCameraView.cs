@@ -1,6 +1,7 @@
 // Part of the phone stand-in: plays the native renderer of the app's CameraView (CustomControls/Camera), which the
 // app leaves to each platform. Its take-picture command opens the camera; the user answers with `photo PATH`, and the
-// image read from PATH is handed to the view (ImageBytes, IsCaptured) as a renderer hands over the captured picture.
+// image read from PATH is handed to the view (ImageBytes, IsCaptured, or PhotoTakenCmd) as a renderer hands over the
+// captured picture.
 using System.IO;
 using System.Runtime.CompilerServices;
 using lormevex.TalnoRen.Mobile.CustomControls.Camera;
@@ -32,8 +33,16 @@ namespace PhoneStandIn
                 open = false;
                 if (path == null)
                     return;
-                view.ImageBytes = File.ReadAllBytes(path);
+                // A view whose page watches IsCaptured offers its own "use image"; otherwise the picture goes
+                // straight to PhotoTakenCmd, and the camera is ready for the next photo.
+                var watched = view.IsSet(CameraView.IsCapturedProperty);
+                var bytes = File.ReadAllBytes(path);
+                view.ImageBytes = bytes;
                 view.IsCaptured = true;
+                if (watched)
+                    return;
+                view.PhotoTakenCmd?.Execute(bytes);
+                view.ShouldTakePhoto = false;
             };
         }
     }
