@@ -3,6 +3,7 @@
 // plays the device for dialogs, the camera, file picking, e-mail, calls, sharing and the fingerprint reader.
 // Xamarin.Forms keeps its platform in static state, so one Phone at a time runs in a process.
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -25,6 +26,8 @@ namespace PhoneStandIn
 
         public Phone()
         {
+            // The phone's locale: the app's customers are in the United States.
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = new CultureInfo("en-US");
             Loop = new MainLoop(e => Print($"! crash: {Describe(e)}"));
             Device.PlatformServices = new PhonePlatform(this);
             Device.Info = new PhoneDeviceInfo();

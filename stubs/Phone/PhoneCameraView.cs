@@ -3,9 +3,11 @@
 // image read from PATH is handed to the view (ImageBytes, IsCaptured, or PhotoTakenCmd) as a renderer hands over the
 // captured picture.
 using System.IO;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using lormevex.TalnoRen.Mobile.CustomControls.Camera;
 using lormevex.TalnoRen.Mobile.CustomControls.Camera.Events;
+using Xamarin.Forms;
 
 namespace PhoneStandIn
 {
@@ -29,13 +31,13 @@ namespace PhoneStandIn
                 if (command.CamCommand != CameraCommandEventArgs.CameraCommand.TakePicture || open)
                     return;
                 open = true;
-                var path = await DeviceServices.Ask(Phone, DialogKind.Camera, "take a photo");
+                var path = await DeviceServices.Ask(Phone, DialogKind.Camera, "Take a photo");
                 open = false;
                 if (path == null)
                     return;
                 // A view whose page watches IsCaptured offers its own "use image"; otherwise the picture goes
                 // straight to PhotoTakenCmd, and the camera is ready for the next photo.
-                var watched = view.IsSet(CameraView.IsCapturedProperty);
+                var watched = IsBound(view, CameraView.IsCapturedProperty);
                 var bytes = File.ReadAllBytes(path);
                 view.ImageBytes = bytes;
                 view.IsCaptured = true;
@@ -44,6 +46,14 @@ namespace PhoneStandIn
                 view.PhotoTakenCmd?.Execute(bytes);
                 view.ShouldTakePhoto = false;
             };
+        }
+
+        /// <summary>Whether the page bound <paramref name="property"/> of the view (Forms keeps its bindings internal).</summary>
+        static bool IsBound(BindableObject view, BindableProperty property)
+        {
+            var context = typeof(BindableObject).GetMethod("GetContext", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(view, new object[] { property });
+            return context?.GetType().GetField("Binding")?.GetValue(context) != null;
         }
     }
 }
