@@ -63,6 +63,15 @@ namespace TalnoRen.Tests
             return Phone.Run("wait " + (expected ?? lormevex.TalnoRen.Domain.Strings.SIGNIN));
         }
 
+        /// <summary>A fresh device and portal, signed in with a password; the fingerprint offer that follows is declined.</summary>
+        public static async Task<AppHarness> StartSignedIn(string username = "jdoe", string password = "Secret#1", Action<PortalServerHandle> before = null)
+        {
+            var app = await Start(before);
+            app.SignIn(username, password, "No Thanks");
+            app.Run("cancel");
+            return app;
+        }
+
         /// <summary>Runs the user's commands one after another and gives the last screen.</summary>
         public string Run(params string[] commands)
         {

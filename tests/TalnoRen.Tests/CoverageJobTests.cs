@@ -10,18 +10,10 @@ namespace TalnoRen.Tests
         static readonly string[] ToFinalize = { "tap Next", "wait Add New Pet", "tap Next", "wait I Understand My Coverage Changes and New Policy Payment Totals" };
         static readonly string[] Purchase = { "toggle 6", "tap Confirm Purchase", "wait Back to Home" };
 
-        static async Task<AppHarness> SignedIn(string user = "jdoe", string password = "Secret#1")
-        {
-            var app = await AppHarness.Start();
-            app.SignIn(user, password, "Cancel");
-            app.Run("cancel");
-            return app;
-        }
-
         [Fact]
         public async Task A_new_pet_is_added_bought_and_photographed()
         {
-            await using var app = await SignedIn();
+            await using var app = await AppHarness.StartSignedIn();
             app.Run("wait ADD PET", "tap 7", "wait Your Renewal Date:", "tap Next", "wait Tell Us About Your New Pet", "wait Under 6 months",
                 "type 2 Fido", "tap 3", "tap 5", "tap 7", "pick 9 Beagle", "tap 12");
             Assert.Contains("Please select your pet's age.", app.Run("tap Next"));
@@ -40,7 +32,7 @@ namespace TalnoRen.Tests
         [Fact]
         public async Task A_pet_s_deductible_is_changed_and_bought()
         {
-            await using var app = await SignedIn();
+            await using var app = await AppHarness.StartSignedIn();
             app.Run("wait MY PETS", "tap 3", "wait Previously Insured Pets", "tap 1", "wait Change Coverage", "tap Change Coverage",
                 "wait Rex’s Brightpaw Plan", "tap Change Coverage", "wait Annual Deductible", "tap $500");
             app.Run(ToFinalize);
@@ -53,7 +45,7 @@ namespace TalnoRen.Tests
         [InlineData("Update Current Policy", false)]
         public async Task A_policy_about_to_renew_asks_which_policy_to_change(string choice, bool useRenewal)
         {
-            await using var app = await SignedIn("msmith", "Smith#2024");
+            await using var app = await AppHarness.StartSignedIn("msmith", "Smith#2024");
             app.Run("wait Policy #TR100003", "tap Policy #TR100003", "wait Luna", "tap Luna", "wait Change Coverage", "tap Change Coverage",
                 "wait " + choice);
             Assert.Contains("Luna’s Brightpaw Plan", app.Run("tap " + choice, "wait Luna’s Brightpaw Plan"));
@@ -63,7 +55,7 @@ namespace TalnoRen.Tests
         [Fact]
         public async Task Cancel_from_a_step_ends_the_session_on_home()
         {
-            await using var app = await SignedIn();
+            await using var app = await AppHarness.StartSignedIn();
             app.Run("wait MY PETS", "tap 3", "wait Previously Insured Pets", "tap Add Pet", "wait Add New Pet", "tap Add New Pet",
                 "wait Your Renewal Date:", "tap Next", "wait Tell Us About Your New Pet", "tap Cancel");
             Assert.Contains("== HomePage ==", app.Run("ok", "wait ADD PET"));
@@ -72,7 +64,7 @@ namespace TalnoRen.Tests
         [Fact]
         public async Task Cancelling_one_pet_s_changes_restores_its_coverage()
         {
-            await using var app = await SignedIn();
+            await using var app = await AppHarness.StartSignedIn();
             app.Run("wait MY PETS", "tap 3", "wait Previously Insured Pets", "tap 1", "wait Change Coverage", "tap Change Coverage",
                 "wait Rex’s Brightpaw Plan", "tap Change Coverage", "wait Annual Deductible", "tap $500", "tap Next", "wait Cancel Changes");
             var review = app.Run("tap Cancel Changes", "wait Rex’s Brightpaw Plan");
@@ -83,7 +75,7 @@ namespace TalnoRen.Tests
         [Fact]
         public async Task A_session_the_portal_refuses_shows_the_error_page()
         {
-            await using var app = await SignedIn();
+            await using var app = await AppHarness.StartSignedIn();
             app.Run("wait MY PETS", "tap 3", "wait Previously Insured Pets", "tap 1", "wait Change Coverage");
             app.Portal.Data.Policies.First(p => p.Number == "TR100001").Canceled = true;
             Assert.Contains("(ChangeCoverageErrorPage)", app.Run("tap Change Coverage", "wait Back to Home"));

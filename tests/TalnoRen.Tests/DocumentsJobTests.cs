@@ -20,9 +20,8 @@ namespace TalnoRen.Tests
         [Fact]
         public async Task A_policy_document_tapped_is_downloaded_saved_and_shared()
         {
-            await using var app = await AppHarness.Start();
-            app.SignIn("jdoe", "Secret#1", "Fingerprint");
-            app.Run("cancel", "wait SEND DOCUMENTS", "tap POLICY DOCUMENTS", "wait Claim Form");
+            await using var app = await AppHarness.StartSignedIn();
+            app.Run("wait SEND DOCUMENTS", "tap POLICY DOCUMENTS", "wait Claim Form");
 
             var screen = app.Run("tap Policy Declarations");
 
@@ -36,9 +35,8 @@ namespace TalnoRen.Tests
         [Fact]
         public async Task Documents_picked_and_photographed_are_sent_to_the_portal_less_the_one_removed()
         {
-            await using var app = await AppHarness.Start();
-            app.SignIn("jdoe", "Secret#1", "Fingerprint");
-            app.Run("cancel", "wait SEND DOCUMENTS", "tap SEND DOCUMENTS", "wait Claim Form", "tap " + Strings.SelectFile,
+            await using var app = await AppHarness.StartSignedIn();
+            app.Run("wait SEND DOCUMENTS", "tap SEND DOCUMENTS", "wait Claim Form", "tap " + Strings.SelectFile,
                 "file " + WriteFile("dropped.pdf", "%PDF-1.4 dropped"), "wait Send Documents",
                 "tap " + Strings.TakePhoto, "photo " + WriteFile("collar.jpg", "a photo of a collar"),
                 "tap " + Strings.SelectFile, "file " + WriteFile("invoice.pdf", "%PDF-1.4 invoice"), "wait invoice.pdf");
@@ -54,9 +52,8 @@ namespace TalnoRen.Tests
         [Fact]
         public async Task A_file_the_portal_refuses_keeps_the_user_on_the_upload_page_with_an_error()
         {
-            await using var app = await AppHarness.Start();
-            app.SignIn("jdoe", "Secret#1", "Fingerprint");
-            app.Run("cancel", "wait SEND DOCUMENTS", "tap SEND DOCUMENTS", "wait Claim Form", "tap " + Strings.SelectFile,
+            await using var app = await AppHarness.StartSignedIn();
+            app.Run("wait SEND DOCUMENTS", "tap SEND DOCUMENTS", "wait Claim Form", "tap " + Strings.SelectFile,
                 "file " + WriteFile("notes.txt", "not a document type"), "wait Send Documents");
 
             var screen = app.Run("tap Send Documents", "wait " + Strings.DefaultError);

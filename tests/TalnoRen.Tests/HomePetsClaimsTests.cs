@@ -13,9 +13,8 @@ namespace TalnoRen.Tests
     {
         static async Task<AppHarness> SignedIn(Action<PortalStandIn.PortalServerHandle> before = null)
         {
-            var app = await AppHarness.Start(before);
-            app.SignIn("jdoe", "Secret#1", "No Thanks");
-            app.Run("cancel", "wait Mittens");
+            var app = await AppHarness.StartSignedIn(before: before);
+            app.Run("wait Mittens");
             return app;
         }
 

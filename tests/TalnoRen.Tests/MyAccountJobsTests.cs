@@ -9,9 +9,7 @@ namespace TalnoRen.Tests
     {
         static async Task<AppHarness> OnMyAccount(string username, string password, string policy = null)
         {
-            var app = await AppHarness.Start();
-            app.SignIn(username, password, "Fingerprint");
-            app.Run("cancel");
+            var app = await AppHarness.StartSignedIn(username, password);
             if (policy != null)
                 app.Run("wait " + policy, "tap " + policy);
             app.Run("wait ADDRESS & ACCOUNT", "tap ADDRESS & ACCOUNT", "wait Mailing Address");

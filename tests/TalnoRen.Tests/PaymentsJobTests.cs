@@ -9,9 +9,7 @@ namespace TalnoRen.Tests
         // Signs in, declines fingerprint sign-in, picks the first policy where there are two, and opens PAYMENT SETTINGS.
         static async Task<AppHarness> OpenPayments(string username, string password)
         {
-            var app = await AppHarness.Start();
-            app.SignIn(username, password, "No Thanks");
-            app.Run("cancel");
+            var app = await AppHarness.StartSignedIn(username, password);
             if (username == "msmith")
                 app.Run("wait Which policy", "tap 1");
             app.Run("wait PAYMENT SETTINGS", "tap PAYMENT SETTINGS", "wait Reimbursement Method");

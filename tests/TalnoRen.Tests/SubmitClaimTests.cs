@@ -20,9 +20,8 @@ namespace TalnoRen.Tests
         // From the login screen to the details step of a new claim, from Home's card or another entry.
         static async Task<AppHarness> AtDetails(string entry = "tap NEW CLAIM")
         {
-            var app = await AppHarness.Start();
-            app.SignIn("jdoe", "Secret#1", "No Thanks");
-            app.Run("cancel", "wait NEW CLAIM");
+            var app = await AppHarness.StartSignedIn();
+            app.Run("wait NEW CLAIM");
             app.Run(entry.Split(';'));
             app.Run("wait Start A Claim", "tap Start A Claim", "wait Invoice Amount");
             return app;
