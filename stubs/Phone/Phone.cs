@@ -28,6 +28,9 @@ namespace PhoneStandIn
         {
             // The phone's locale: the app's customers are in the United States.
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            // Its clock: a US phone's, on New York time, whatever this machine's time zone (the TZ variable is read anew).
+            Environment.SetEnvironmentVariable("TZ", "America/New_York");
+            TimeZoneInfo.ClearCachedData();
             Loop = new MainLoop(e => Print($"! crash: {Describe(e)}"));
             Device.PlatformServices = new PhonePlatform(this);
             Device.Info = new PhoneDeviceInfo();
@@ -79,6 +82,9 @@ namespace PhoneStandIn
             }
             if (verb == "wait")
                 return Wait(argument);
+            // A user interaction: as the platform's activity does on each touch, it keeps the app's session alive.
+            if (verb == "back" || touches.Contains(verb) || answers.Contains(verb))
+                lormevex.TalnoRen.Mobile.Services.SessionService.Instance.ExtendSession();
             string problem;
             try
             {

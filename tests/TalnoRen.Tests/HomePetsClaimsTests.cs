@@ -87,23 +87,16 @@ namespace TalnoRen.Tests
             Assert.False(SessionService.Instance.IsSessionActive);
         }
 
-        [Theory]
-        [InlineData("ok", "== HomePage")]
-        [InlineData("cancel", "(LoginPage)")]
-        public async Task The_inactivity_prompt_keeps_working_or_signs_out(string answer, string page)
+        // The session service is one for the process: earlier sign-ins' timers end before the duration is shortened.
+        static async Task WithSessionOf(int seconds, Func<AppHarness, Task> job)
         {
-            // The session service is one for the process: earlier sign-ins' timers end before the duration is shortened.
             SessionService.Instance.EndTrackSession();
             await Task.Delay(1500);
-            SessionService.Instance.SessionDuration = TimeSpan.FromSeconds(15);
+            SessionService.Instance.SessionDuration = TimeSpan.FromSeconds(seconds);
             try
             {
                 await using var app = await SignedIn();
-                app.Run("wait " + Strings.InactivityLogoutMessage, answer);
-                // The prompt's own ten seconds pass: keep working has extended the session, sign out stays signed out.
-                await Task.Delay(11000);
-
-                Assert.Contains(page, app.Run("screen"));
+                await job(app);
             }
             finally
             {
@@ -112,6 +105,32 @@ namespace TalnoRen.Tests
                 await Task.Delay(1500);
             }
         }
+
+        [Theory]
+        [InlineData("ok", "== HomePage")]
+        [InlineData("cancel", "(LoginPage)")]
+        public Task The_inactivity_prompt_keeps_working_or_signs_out(string answer, string page) => WithSessionOf(15, async app =>
+        {
+            app.Run("wait " + Strings.InactivityLogoutMessage, answer);
+            // The prompt's own ten seconds pass: keep working has extended the session, sign out stays signed out.
+            await Task.Delay(11000);
+
+            Assert.Contains(page, app.Run("screen"));
+        });
+
+        [Fact]
+        public Task A_user_who_keeps_touching_the_screen_is_not_signed_out() => WithSessionOf(15, async app =>
+        {
+            for (var i = 0; i < 5; i++)
+            {
+                await Task.Delay(5000);
+                app.Run("tap Rex", "wait Pre-existing Conditions", "back", "wait Mittens");
+            }
+
+            var screen = app.Run("screen");
+            Assert.DoesNotContain(Strings.InactivityLogoutMessage, screen);
+            Assert.Contains("== HomePage", screen);
+        });
 
         [Theory]
         [InlineData("Complete", "Completed Claims")]

@@ -39,8 +39,10 @@ namespace TalnoRen.Tests
                 "tap Take Photo", "wait Capture Invoice", "tap 1", "photo " + Invoice, "tap Use Image", "wait Is this page part",
                 "tap Yes - Upload Page", "wait Add another page", "tap Add another page", "tap Select File", "file " + Invoice,
                 "wait Is this page part", "tap Yes - Upload Page", "wait Page 2", "tap Continue", "wait Mittens",
-                "tap Rex", "tap Next - Add Pet Diagnosis", "wait Search for", "type 3 ear", "tap Ear infection", "tap Next",
-                "wait Submit Claim", "tap 4", "wait ChooseImagePage", "back");
+                "tap Rex", "tap Next - Add Pet Diagnosis", "wait Search for", "type 3 ear", "tap Ear infection", "tap Next");
+            // The picked day, whatever this machine's time zone: the phone is on New York time, as the app converts to.
+            Assert.Contains(DateTime.Today.AddDays(-5).ToString("M/d/yy"), app.Run("wait Submit Claim"));
+            app.Run("tap 4", "wait ChooseImagePage", "back");
             var screen = app.Run("wait Submit Claim", "tap Submit Claim", "wait Start Another Claim");
             Assert.Contains("Claim for Rex\nLakewood Vet Clinic", screen);
 
