@@ -35,7 +35,9 @@ namespace PortalStandIn
                     Session = new SubmitAClaimSessionData
                     {
                         Id = Guid.NewGuid(), CreatedBy = call.User.Username, CreatedOn = DateTime.Now, LastTouched = DateTime.Now, Source = model.Source,
-                        ContactId = policy.ContactId, InvoiceDetails = new InvoiceDetails(), Documents = new List<Document>(), PetDetails = new List<SacPetDetails>()
+                        ContactId = policy.ContactId,
+                        // A new claim's clinic search starts in the holder's mailing zip.
+                        InvoiceDetails = new InvoiceDetails { HospitalZipCode = policy.PhysicalAddress.Zip }, Documents = new List<Document>(), PetDetails = new List<SacPetDetails>()
                     }
                 };
                 call.Data.ClaimSessions.Add(session);

@@ -155,8 +155,8 @@ namespace PortalStandIn
         private static DateTime Endorsement(CoverageSession session, Policy policy) =>
             session.UseRenewal == true ? policy.RenewalDate.Date : session.Created.Date;
 
-        /// <summary>Canceled and payroll-deduct policies can't be changed; one ending within the warning days is
-        /// too close to its renewal.</summary>
+        /// <summary>Canceled and payroll-deduct policies can't be changed, nor one ending within the warning days (too
+        /// close to its renewal).</summary>
         private static GetPolicyStatusResponse Status(PortalData data, Policy policy)
         {
             var state = policy.Canceled ? PolicyState.PolicyCanceled
@@ -165,7 +165,7 @@ namespace PortalStandIn
                 : (PolicyState)Wire.PolicyStateNone;
             return new GetPolicyStatusResponse
             {
-                Valid = state != PolicyState.PolicyCanceled && state != PolicyState.PayrollDeductPolicy, PolicyState = state,
+                Valid = state == (PolicyState)Wire.PolicyStateNone, PolicyState = state,
                 RenewalDate = PolicyEndpoints.Noon(policy.RenewalDate), HideWellness = policy.HideWellness
             };
         }

@@ -46,10 +46,20 @@ namespace TalnoRen.Tests
         public async Task A_policy_about_to_renew_asks_which_policy_to_change(string choice, bool useRenewal)
         {
             await using var app = await AppHarness.StartSignedIn("msmith", "Smith#2024");
-            app.Run("wait Policy #TR100003", "tap Policy #TR100003", "wait Luna", "tap Luna", "wait Change Coverage", "tap Change Coverage",
+            app.Run("wait Policy #TR100002", "tap Policy #TR100002", "wait Bella", "tap Bella", "wait Change Coverage", "tap Change Coverage",
                 "wait " + choice);
-            Assert.Contains("Luna’s Brightpaw Plan", app.Run("tap " + choice, "wait Luna’s Brightpaw Plan"));
+            Assert.Contains("Bella’s Brightpaw Plan", app.Run("tap " + choice, "wait Bella’s Brightpaw Plan"));
             Assert.Equal(useRenewal, app.Portal.Data.CoverageSessions.Single().UseRenewal);
+        }
+
+        [Fact]
+        public async Task A_policy_renewing_within_five_days_can_t_be_changed()
+        {
+            await using var app = await AppHarness.StartSignedIn("msmith", "Smith#2024");
+            var screen = app.Run("wait Policy #TR100003", "tap Policy #TR100003", "wait Luna", "tap Luna", "wait Change Coverage",
+                "tap Change Coverage", "wait You Are Too Close to Renewal to Make Changes");
+            Assert.Contains("(RenewalWarningPage)", screen);
+            Assert.DoesNotContain("Update Renewal Policy", screen);
         }
 
         [Fact]

@@ -33,6 +33,7 @@ namespace TalnoRen.Tests
         public async Task A_claim_with_a_photo_and_a_picked_file_is_submitted_and_shows_in_claim_status()
         {
             await using var app = await AtDetails();
+            Assert.Contains("Searching in Zip Code:\n75201", app.Run("screen"));
             Assert.Contains("Please enter your invoice amount.", app.Run("type 2 a", "tap Lakewood", "tap Next"));
 
             app.Run("type Invoice Amount 120.50", "pick 6 " + Day(5), "tap Next", "wait Select File",
