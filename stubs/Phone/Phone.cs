@@ -26,8 +26,11 @@ namespace PhoneStandIn
 
         public Phone()
         {
-            // The phone's locale: the app's customers are in the United States.
-            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            // The phone's locale: the app's customers are in the United States; numbers with two decimals, as an en-US
+            // phone's culture data has them, whatever this machine's ICU gives.
+            var culture = new CultureInfo("en-US");
+            culture.NumberFormat.NumberDecimalDigits = 2;
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = culture;
             // Its clock: a US phone's, on New York time, whatever this machine's time zone (the TZ variable is read anew).
             Environment.SetEnvironmentVariable("TZ", "America/New_York");
             TimeZoneInfo.ClearCachedData();

@@ -71,7 +71,7 @@ namespace TalnoRen.Tests
 
             var review = app.Run("tap Mailing Address", "type 1 2500 Cedar Springs Rd", "type 3 Dallas", "pick 4 Texas",
                 "type 5 75201", "tap Continue to Review", "wait Confirm & Submit");
-            Assert.Contains("New Annual Payment", review);
+            Assert.Contains("New Annual Payment\n$786.19\n", review);
             var screen = app.Run("tap I accept", "tap Confirm & Submit", "wait Dallas");
 
             Assert.Contains("[4] Mailing Address | 2500 Cedar Springs Rd Dallas, TX 75201", screen);
