@@ -16,7 +16,7 @@ namespace BraraRa.Models.Lib.Authentication
         /// Null leaves the cookie bound to the host that set it.
         /// </summary>
         internal static string CookieDomain => null;
-        internal static bool RequireSSL => false;
+        internal static bool RequireSSL => true;
         /// <summary>
         /// Thirty minutes for a normal login.
         /// </summary>
