@@ -2,10 +2,7 @@ using Xamarin.Forms;
 namespace lormevex.TalnoRen.Mobile.CustomControls.ClaimStatus {
     [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("CustomControls/ClaimStatus/ClaimItemView.xaml")]
     [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public class ClaimItemView : StackLayout {
-        public ClaimItemView() {
-            InitializeComponent();
-        }
+    public partial class ClaimItemView : StackLayout {
 
         /// <summary>
         /// Adds the elements from the matching XAML to this StackLayout; the type passed selects
