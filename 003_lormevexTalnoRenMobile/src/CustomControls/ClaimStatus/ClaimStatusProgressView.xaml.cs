@@ -77,6 +77,11 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.ClaimStatus
                 // edge.
                 width = ((double)1 / ((double)items.Count - 1));
 
+                foreach (StatusFrameView oldView in thisControl.mainLayout.Children.OfType<StatusFrameView>().ToList())
+                {
+                    thisControl.mainLayout.Children.Remove(oldView);
+                }
+
                 for (int i = 0; i < items.Count; i++)
                 {
                     StatusFrameView View;
