@@ -32,7 +32,7 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.ImageZoom
         /// </summary>
         public void OnPanUpdated(object sender, PanUpdatedEventArgs e)
         {
-            if (Scale > 1)
+            if (_viewerImage.Scale > 1)
             {
                 switch (e.StatusType)
                 {
@@ -47,14 +47,14 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.ImageZoom
                         _viewerImage.AnchorY = 0;
 
                         //Determine the new transformation points, based on the pan gesture
-                        double targetX = xOffset + ((e.TotalX * Scale));
+                        double targetX = xOffset + ((e.TotalX * _viewerImage.Scale));
                         // The finger movement is multiplied by Scale, so at 2x a 10-point drag
                         // moves the image 20 points.
-                        double targetY = yOffset + ((e.TotalY * Scale));
+                        double targetY = yOffset + ((e.TotalY * _viewerImage.Scale));
 
                         // Apply translation based on the change in origin.
-                        _viewerImage.TranslationX = Clamp(targetX, -_viewerImage.Width * (Scale - 1), 0);
-                        _viewerImage.TranslationY = Clamp(targetY, -_viewerImage.Height * (Scale - 1), 0);
+                        _viewerImage.TranslationX = Clamp(targetX, -_viewerImage.Width * (_viewerImage.Scale - 1), 0);
+                        _viewerImage.TranslationY = Clamp(targetY, -_viewerImage.Height * (_viewerImage.Scale - 1), 0);
                         break;
                     case GestureStatus.Completed:
                         // Store the translation applied during the pan
@@ -71,14 +71,15 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.ImageZoom
             if (e.Status == GestureStatus.Started)
             {
                 _startingScale = _viewerImage.Scale;
+                _currentScale = _startingScale;
                 _viewerImage.AnchorX = _viewerImage.AnchorY = 0;
             }
 
             if (e.Status == GestureStatus.Running)
             {
-                // The gesture scale is relative to the gesture start; starting at 2 with e.Scale
-                // 1.5 gives (0.5)*2+1 = 2.
-                _currentScale = (e.Scale - 1) * _startingScale + 1;
+                // The gesture scale is relative to the previous update, so each change is added
+                // to the running scale.
+                _currentScale += (e.Scale - 1) * _startingScale;
                 // Clamped between 1 and MAX_SCALE, so the image is never shrunk below its normal
                 // size.
                 _currentScale = Math.Max(1, Math.Min(_currentScale, MAX_SCALE));
