@@ -8,7 +8,7 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Misc
     {
         public static readonly BindableProperty LabelTextProperty = BindableProperty.Create("LabelText", typeof(string), typeof(CheckBoxWithLabel), null, BindingMode.OneWay, null, (bindable, oldValue, newValue) =>
         {
-            (bindable as CheckBoxWithLabel).CheckboxLabel.Text = newValue.ToString();
+            (bindable as CheckBoxWithLabel).CheckboxLabel.Text = newValue?.ToString();
         });
 
         public string LabelText
