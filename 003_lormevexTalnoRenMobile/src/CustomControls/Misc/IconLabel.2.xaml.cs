@@ -107,7 +107,7 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Misc
         /// <summary>
         /// The converter lets XAML give named font sizes as well as numbers.
         /// </summary>
-        [TypeConverter(typeof(FontSizeConverter))]
+        [Xamarin.Forms.TypeConverter(typeof(FontSizeConverter))]
         public double IconSize
         {
             set { SetValue(IconSizeProperty, value); }
