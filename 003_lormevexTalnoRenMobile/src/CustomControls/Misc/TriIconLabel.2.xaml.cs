@@ -71,7 +71,7 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Misc
                 ((TriIconLabel)bindable).resLabel.FontSize = (double)value;
         }
 
-        [TypeConverter(typeof(FontSizeConverter))]
+        [Xamarin.Forms.TypeConverter(typeof(FontSizeConverter))]
         public double IconSize
         {
             set { SetValue(IconSizeProperty, value); }
