@@ -49,8 +49,8 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.ReviewCoverage
 			get
 			{
 				var t = (string)GetValue(PetIdProperty);
-				// Throws if PetId has been set to null; the default is "".
-				return t.ToString();
+				// Null if PetId has been set to null; the default is "".
+				return t;
 			}
 		}
 		public static readonly BindableProperty PetIdProperty = BindableProperty.Create(nameof(PetId), typeof(string), typeof(ScrollingPets), "", BindingMode.TwoWay, null, PetIdPropertyChanged);
@@ -62,7 +62,7 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.ReviewCoverage
             var control = (ScrollingPets)bindable;
 			var tapGestureRecognizer = control.MyPetScroller.GestureRecognizers.FirstOrDefault() as TapGestureRecognizer;
 			if (tapGestureRecognizer != null)
-				tapGestureRecognizer.CommandParameter = (string)newValue.ToString();
+				tapGestureRecognizer.CommandParameter = (string)newValue;
         }
 
 	    public bool IsSelected
