@@ -20,7 +20,7 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.SubmitClaim {
         private void ChipDismiss_Clicked(object sender, global::System.EventArgs e) {
         }
         private void HandleRemoveFromSelectedCmd(object obj) {
-            RemoveFromSelectedCmd(this);
+            RemoveFromSelectedCmd.Execute(this);
         }
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
