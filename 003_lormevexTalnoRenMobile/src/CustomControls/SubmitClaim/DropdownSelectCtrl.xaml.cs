@@ -147,11 +147,11 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.SubmitClaim
         static void DiagnosisTextbox_TextChanged(BindableObject bindable, object oldValue, object newValue)
         {
             var diagnosisSelectionCtrl = (DropdownSelectCtrl)bindable;
-            Console.WriteLine(newValue.ToString());
+            Console.WriteLine(newValue?.ToString());
             var id = diagnosisSelectionCtrl.PetId;
             DiagnosisRequestModel drm = new DiagnosisRequestModel();
             drm.PetId = id;
-            drm.SearchString = newValue.ToString();
+            drm.SearchString = newValue?.ToString();
             drm.PreviousDiagnosisCodes = new List<Guid>();
         }
 
