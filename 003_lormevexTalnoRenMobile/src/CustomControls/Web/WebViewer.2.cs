@@ -7,7 +7,7 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Web
     /// Holds app-supplied delegates for navigation; each stays null until assigned, so callers must
     /// check before invoking.
     /// </summary>
-    public class WebViewer : WebView
+    public partial class WebViewer : WebView
     {
         public Action RefreshCommand { set; get; }
         public Action GoBackCommand { set; get; }
