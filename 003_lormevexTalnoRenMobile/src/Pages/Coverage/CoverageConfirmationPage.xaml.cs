@@ -15,6 +15,7 @@ namespace lormevex.TalnoRen.Mobile.Pages.Coverage
         public CoverageConfirmationPage(CoverageConfirmationViewModel vm)
         {
             InitializeComponent();
+            BindingContext = vm;
         }
 
         /// <summary>
