@@ -21,6 +21,7 @@ namespace lormevex.TalnoRen.Mobile.Pages.Login
         public LoginPage(LoginViewModel vm, ILogger logger) : base()
         {
             InitializeComponent();
+            BindingContext = vm;
         }
 
         protected override void OnAppearing()
