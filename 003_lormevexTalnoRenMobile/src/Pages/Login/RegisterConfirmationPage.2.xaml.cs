@@ -18,6 +18,7 @@ namespace lormevex.TalnoRen.Mobile.Pages.Login
         public RegisterConfirmationPage(RegisterConfirmationViewModel vm)
         {
             InitializeComponent();
+            BindingContext = vm;
         }
     }
 }
