@@ -13,6 +13,7 @@ namespace lormevex.TalnoRen.Mobile.Pages.Login
         public RegisterPage(RegisterViewModel vm)
         {
             InitializeComponent();
+            BindingContext = vm;
 
             //Support for Xamarin.Forms 4.3
             if (Xamarin.Essentials.DeviceInfo.Platform == Xamarin.Essentials.DevicePlatform.Android)
