@@ -95,7 +95,8 @@ namespace lormevex.TalnoRen.Mobile.Pages.SubmitClaim
             cameraView.SetBinding(CustomControls.Camera.CameraView.ImageBytesProperty, new Binding { Path = "BindingContext.ImageData", Source = this, Mode = BindingMode.TwoWay });
             cameraView.SetBinding(CustomControls.Camera.CameraView.IsCapturedProperty, new Binding { Path = "BindingContext.IsCaptured", Source = this, Mode = BindingMode.TwoWay });
             cameraView.SetBinding(CustomControls.Camera.CameraView.InitializeCameraAgainProperty, new Binding { Path = "BindingContext.InitializeCameraAgain", Source = this, Mode = BindingMode.TwoWay });
-            // Every size allocation adds a camera view here; OnDisappearing removes them all.
+            // Each size allocation replaces the camera view here; OnDisappearing removes it.
+            cameraContainer.Children.Clear();
             cameraContainer.Children.Add(cameraView);
             cameraOutline.WidthRequest = _frameWidth;
             cameraOutline.HeightRequest = _bodyHeight;
