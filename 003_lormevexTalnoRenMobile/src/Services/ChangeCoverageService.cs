@@ -156,10 +156,8 @@ namespace lormevex.TalnoRen.Mobile.Services
                     return;
                 }
 
-                // The request is dereferenced here and below, so a null request only gets past
-                // this point when the renewal branch above has already returned. Otherwise the
-                // exception is caught and the user sees the error page.
-                if ((sessionResponse.FirstEntry || forceFirstEntry) && request.EntryPoint == ChangeCoverageEntryPoint.HomePage)
+                // A null request matches no entry point below, so it lands on the review page.
+                if ((sessionResponse.FirstEntry || forceFirstEntry) && request?.EntryPoint == ChangeCoverageEntryPoint.HomePage)
                 {
                     var vm = CommonServiceLocator.ServiceLocator.Current.GetInstance<NewPetAckViewModel>();
                     var page = CommonServiceLocator.ServiceLocator.Current.GetInstance<NewPetAckPage>();
@@ -173,7 +171,7 @@ namespace lormevex.TalnoRen.Mobile.Services
                 var petIndex = 0;
 
                 // Let's check summary to see if this is an EditPet and we should just go straight to CustomizeCoverage
-                if (request.EntryPoint == ChangeCoverageEntryPoint.EditPetDetails)
+                if (request?.EntryPoint == ChangeCoverageEntryPoint.EditPetDetails)
                 {
                     // Get our summary data
                     var summary = await _changeCoverageManager.GetSummaryData();
