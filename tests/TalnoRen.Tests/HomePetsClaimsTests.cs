@@ -112,6 +112,7 @@ namespace TalnoRen.Tests
         public Task The_inactivity_prompt_keeps_working_or_signs_out(string answer, string page) => WithSessionOf(15, async app =>
         {
             app.Run("wait " + Strings.InactivityLogoutMessage, answer);
+            Assert.Equal(answer == "ok", SessionService.Instance.IsSessionActive);
             // The prompt's own ten seconds pass: keep working has extended the session, sign out stays signed out.
             await Task.Delay(11000);
 

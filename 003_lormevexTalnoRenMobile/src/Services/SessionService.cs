@@ -125,6 +125,7 @@ namespace lormevex.TalnoRen.Mobile.Services
                                     }
                                     else
                                     {
+                                        EndTrackSession();
                                         await HandleSessionEnd(false);
                                     }
                                 }
@@ -139,7 +140,7 @@ namespace lormevex.TalnoRen.Mobile.Services
                         // Tapping Keep Working moves the expiry into the future, so this check
                         // skips the forced sign-out. A tap right at the 10-second mark can still
                         // race with it.
-                        if (DateTime.Now > sessionExpirationTime)
+                        if (IsSessionActive && DateTime.Now > sessionExpirationTime)
                         {
                             try
                             {
