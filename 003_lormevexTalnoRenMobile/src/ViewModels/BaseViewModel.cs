@@ -180,8 +180,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels
                 {
                     SetBusy(Strings.Loading);
 
-                    // If RefreshViewModel throws, IsBusy is left true because the catch below does
-                    // not clear it.
+                    // If RefreshViewModel throws, the catch below clears IsBusy.
                     await Task.Run(async () => { await RefreshViewModel(); });
 
                     IsBusy = false;
@@ -194,6 +193,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels
             catch (Exception e)
             {
                 Logger.LogError(e, nameof(BaseViewModel), nameof(RefreshPageIfNecessaryAsync));
+                IsBusy = false;
             }
         }
 
