@@ -272,9 +272,9 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.ClaimStatus
             var claimsList = ClaimsList;
             var claimsPets = ClaimsPets;
             var petPictures = PetPictures;
-            // Throws if ClaimsPets has not loaded yet; one failing pet is logged and skipped
+            // Lists no pets if ClaimsPets has not loaded yet; one failing pet is logged and skipped
             // without stopping the rest.
-            foreach (var pet in claimsPets)
+            foreach (var pet in claimsPets ?? new List<PetSummaryDto>())
             {
                 try
                 {
