@@ -30,16 +30,23 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
 
             SetBusy(Strings.Loading);
             var cancel = await UserDialogs.ConfirmAsync("The information you have added will not be saved.", "Are you sure you want to discard changes?", "Discard Changes", "Keep Working");
-            if (cancel)
+            try
             {
-                // The session is cancelled on a worker thread before returning to the root page; a
-                // failure throws out of this async void handler and leaves commands disabled.
-                await Task.Run(() =>
+                if (cancel)
                 {
-                    return ChangeCoverageManager.CancelSession();
-                });
+                    // The session is cancelled on a worker thread before returning to the root page; a
+                    // failure is logged and commands are enabled again below.
+                    await Task.Run(() =>
+                    {
+                        return ChangeCoverageManager.CancelSession();
+                    });
 
-                await NavService.GotoRootAsync();
+                    await NavService.GotoRootAsync();
+                }
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine(ex);
             }
 
             CanExecuteCommands = true;
