@@ -30,18 +30,22 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
 
         public string ErrorMessageFP
         {
+            get { return _errorMessagefp; }
             set { _errorMessagefp = value; RaisePropertyChanged(nameof(ErrorMessageFP)); }
         }
         public string ErrorMessageSP
         {
+            get { return _errorMessagesp; }
             set { _errorMessagesp = value; RaisePropertyChanged(nameof(ErrorMessageSP)); }
         }
         public string ErrorTitle
         {
+            get { return _errorTitle; }
             set { _errorTitle = value; RaisePropertyChanged(nameof(ErrorTitle)); }
         }
         public string BillDay
         {
+            get { return _billDay; }
             set { _billDay = value; RaisePropertyChanged(nameof(BillDay)); }
         }
 
