@@ -1290,8 +1290,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
 
         /// <summary>
         /// Toggling PrescriptionDrugCoverage triggers a save and reload. Unlike the grid commands,
-        /// nothing here blocks a second toggle while one is still running, and exceptions are not
-        /// caught.
+        /// nothing here blocks a second toggle while one is still running.
         /// </summary>
         async private void CustomizeCoverageViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
@@ -1299,10 +1298,18 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
             {
                 SetBusy(Strings.Recalculating);
 
-                await Task.Run(async () =>
-               {
-                   await Recalculate();
-               });
+                try
+                {
+                    await Task.Run(async () =>
+                   {
+                       await Recalculate();
+                   });
+                }
+                catch (Exception ex)
+                {
+                    Logger.LogError(ex, "CustomizeCoverageViewModel", "CustomizeCoverageViewModel_PropertyChanged");
+                    await UserDialogs.AlertAsync(Strings.DefaultError, Strings.Error, Strings.OK);
+                }
 
                 IsBusy = false;
             }
