@@ -792,6 +792,8 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
 
                 if (Validate())
                 {
+                    var reloadNeeded = false;
+                    string paymentError = null;
                     var model = await Task.Run<CoverageConfirmationViewModel>(async () =>
                     {
                         // When the session is invalid, the method returns silently. Any handling
@@ -810,19 +812,20 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
                             if (purchaseResponse.EndorsementInPast)
                             {
                                 await UserDialogs.AlertAsync("Your session was restarted. You can continue where you left off, though your start date and totals may be different than your previous session.", "Session Updated", Strings.CONTINUE);
-                                await this.InitializeViewModel();
+                                reloadNeeded = true;
                                 return null;
                             }
                             else if(!purchaseResponse.PolicyFirstBillsAuthorized)
                             {
-                                ErrorMessage = Strings.PaymentError;
+                                paymentError = Strings.PaymentError;
                                 return null;
                             }
                             else if (!purchaseResponse.PolicyConverted)
                             {
-                                // This only shows the error page. Execution then falls through and
-                                // still sets the policy id and builds the confirmation.
+                                // This shows the error page and stops, so no policy id is set and
+                                // no confirmation is built.
                                 this.ChangeCoverageService.NavigateToErrorPage(Strings.ChangeCoverageDefaultErrorTitle, Strings.ChangeCoverageDefaultErrorMessage, false);
+                                return null;
                             }
                         }
                         // The new policy id must be stored before the confirmation model
@@ -832,6 +835,14 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
                         await model.InitializeViewModel(purchaseResponse);
                         return model;
                     });
+                    if (reloadNeeded)
+                    {
+                        await this.InitializeViewModel();
+                    }
+                    if (paymentError != null)
+                    {
+                        ErrorMessage = paymentError;
+                    }
                     if (model != null)
                     {
                         // The stack is cleared down to HomePage first, so that going back from the
