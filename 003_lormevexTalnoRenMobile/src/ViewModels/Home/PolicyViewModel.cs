@@ -86,6 +86,8 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Home
         private async void HandleSelectedCmd(object selectedPolicy)
         {
             _selectedCmdCanExecute = false;
+            try
+            {
             SetBusy(Strings.Loading);
             var policyItem = selectedPolicy as PolicyItem;
 
@@ -101,8 +103,16 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Home
             });
             UserDialogs.Toast("Selected policy is  " + policyItem.PolicyName, Domain.Models.Constants.ShortToastSeconds);
             await NavService.InsertAndGoBack(homePage);
-            _selectedCmdCanExecute = true;
-            IsBusy = false;
+            }
+            catch (Exception ex)
+            {
+                UserDialogs.Toast(ex.Message, Domain.Models.Constants.ShortToastSeconds);
+            }
+            finally
+            {
+                _selectedCmdCanExecute = true;
+                IsBusy = false;
+            }
         }
 
         #endregion
