@@ -127,14 +127,16 @@ namespace lormevex.TalnoRen.Mobile.ViewModels
         }
 
         /// <summary>
-        /// async void: exceptions here are not caught and would escape to the synchronization
-        /// context.
+        /// async void: exceptions here are caught and logged so they do not escape to the
+        /// synchronization context.
         /// </summary>
         private async void HandlePetSelected(string id)
         {
             CanExecuteCommands = false;
             SetBusy(Strings.Loading);
 
+            try
+            {
             await Task.Run(async () =>
             {
                 var pet = await _petsManager.GetBasicMyPet(id);
@@ -152,6 +154,11 @@ namespace lormevex.TalnoRen.Mobile.ViewModels
                     await NavService.NavigateAsync<PetDetailPage, PetDetailViewModel>(page, vm, true);
                 }); 
             });
+            }
+            catch (Exception e)
+            {
+                _logger.LogError(e, nameof(HomeViewModel), nameof(HandlePetSelected));
+            }
 
             IsBusy = false;
             CanExecuteCommands = true;
