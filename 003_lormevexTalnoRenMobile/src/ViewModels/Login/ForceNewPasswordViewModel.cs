@@ -172,9 +172,10 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Login
             }
             catch (Exception ex)
             {
-                // Failures, including a rejected password change, are only logged; the user stays
+                // Failures, including a rejected password change, are logged and shown; the user stays
                 // on this page and can try again.
                 Logger.LogError(ex, "ForceNewPasswordViewModel", "HandleButtonSaveCommand");
+                UserDialogs.Alert(ex.Message, Strings.Error);
             }
             // Reached on success and on failure, so the busy state and commands are always reset.
             IsBusy = false;
