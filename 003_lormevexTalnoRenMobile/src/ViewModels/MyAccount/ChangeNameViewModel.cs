@@ -39,18 +39,18 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.MyAccount
                     if (key == "Phone")
                     {
                         ViewTitle = "Change Phone Number";
-                        key1 = "Current Phone Number";
-                        key2 = "Enter a New Phone Number";
-                        value1 = _accountManager.ProfileDetails.PhoneNumber;
+                        Key1 = "Current Phone Number";
+                        Key2 = "Enter a New Phone Number";
+                        Value1 = _accountManager.ProfileDetails.PhoneNumber;
                         Placeholder2 = "";
                         IsPhoneVisible = true;
                     }
                     else if (key == "Username")
                     {
                         ViewTitle = "Change Username";
-                        key1 = "Current Username";
-                        key2 = "Choose a New Username";
-                        value1 = _accountManager.AccountDetails.Username;
+                        Key1 = "Current Username";
+                        Key2 = "Choose a New Username";
+                        Value1 = _accountManager.AccountDetails.Username;
                         Placeholder2 = "";
                         IsPhoneVisible = false;
                     }
