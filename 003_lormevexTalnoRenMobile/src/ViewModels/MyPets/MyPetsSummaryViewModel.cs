@@ -432,8 +432,8 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.MyPets
         bool NewClaimCmdCanExecute(object arg) => CanExecuteCommands;
 
         /// <summary>
-        /// CanExecuteCommands is not restored here, so the command stays disabled after returning
-        /// from the claim page unless another handler re-enables it.
+        /// CanExecuteCommands is restored after navigation, so the commands are enabled again
+        /// after returning from the claim page.
         /// </summary>
         private async void HandleNewClaimCmd(object obj)
         {
@@ -443,6 +443,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.MyPets
             await NavService.NavigateAsync<SubmitAClaimPage>();
 
             IsBusy = false;
+            CanExecuteCommands = true;
         }
 
         public ICommand AddPetCmd
@@ -461,7 +462,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.MyPets
         bool AddPetCmdCanExecute(object arg) => CanExecuteCommands;
 
         /// <summary>
-        /// CanExecuteCommands is not restored here either; failures from entering change coverage
+        /// CanExecuteCommands is restored here too; failures from entering change coverage
         /// show the default error.
         /// </summary>
         private async void HandleAddPetCmd(object obj)
@@ -487,6 +488,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.MyPets
             }
 
             IsBusy = false;
+            CanExecuteCommands = true;
         }
 
         public ICommand SelectedPetCmd
