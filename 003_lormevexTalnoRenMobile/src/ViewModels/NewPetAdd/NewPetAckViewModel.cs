@@ -72,6 +72,8 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.NewPetAdd
             {
                 CanExecuteCommands = false;
                 SetBusy(Strings.Loading);
+                try
+                {
                 // The next view model is initialized and its page is bound off the UI thread,
                 // before InsertAndGoBack shows it.
                 var res = await Task.Run(async () =>
@@ -83,8 +85,16 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.NewPetAdd
                     return pg;
                 });
                 await NavService.InsertAndGoBack(res);
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Debug.WriteLine(ex);
+                }
+                finally
+                {
                 IsBusy = false;
                 CanExecuteCommands = true;
+                }
             }
         }
 
