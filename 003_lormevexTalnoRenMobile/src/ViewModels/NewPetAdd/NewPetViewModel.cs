@@ -705,12 +705,14 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.NewPetAdd
             {
                 Logger.LogError(e, nameof(NewPetViewModel), nameof(HandleSelectCoverageCommand));
                 ErrorMessages = new List<string> { Strings.DefaultError };
+                _selectCoverageclicked = false;
             }
-            _selectCoverageclicked = false;
         }
 
         private async void HandleNewPetRequest()
         {
+            try
+            {
             SetBusy(Strings.Loading);
 
             // The save and the next page's initialization run on a worker thread. Only the
@@ -795,10 +797,21 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.NewPetAdd
                     }
                 });
 
-            // This runs only after the whole worker block finishes, including initializing the
-            // customization view model. The navigation queued on the main thread may still be
-            // pending at this point.
-            IsBusy = false;
+            }
+            catch (Exception e)
+            {
+                Logger.LogError(e, nameof(NewPetViewModel), nameof(HandleNewPetRequest));
+                ErrorMessages = new List<string> { Strings.DefaultError };
+                RaisePropertyChanged(() => ErrorMessages);
+            }
+            finally
+            {
+                // This runs only after the whole worker block finishes, including initializing the
+                // customization view model. The navigation queued on the main thread may still be
+                // pending at this point.
+                IsBusy = false;
+                _selectCoverageclicked = false;
+            }
         }
 
         #endregion
@@ -807,7 +820,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.NewPetAdd
 
         /// <summary>
         /// Called on load and on every species toggle. A breed that also exists in the new species
-        /// list stays selected. Otherwise a placeholder with value "-1" is inserted at the top and
+        /// list stays selected. Otherwise a placeholder with an empty value is inserted at the top and
         /// selected.
         /// </summary>
         private void PopulateBreedList()
@@ -846,12 +859,12 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.NewPetAdd
                         new ValidValue<string>
                         {
                             DisplayText = Strings.EditPet_SelectBreedPlaceHolderDefault,
-                            Value = "-1"
+                            Value = ""
                         });
                     Breed = new ValidValue<string>
                     {
                         DisplayText = Strings.EditPet_SelectBreedPlaceHolderDefault,
-                        Value = "-1"
+                        Value = ""
                     };
                 }
             }
