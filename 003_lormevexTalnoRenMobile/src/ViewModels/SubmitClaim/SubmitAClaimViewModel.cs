@@ -117,13 +117,20 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
         }
 
         /// <summary>
-        /// Nothing here catches exceptions, so a failure inside the download or save is not logged
-        /// and can leave the screen busy.
+        /// A failure inside the download or save is logged and reported through ErrorMessage.
         /// </summary>
         private async void HandleGetClaimFormCmd(object obj)
         {
             SetBusy(Strings.Loading);
-            await DownloadandShareClaimForm();
+            try
+            {
+                await DownloadandShareClaimForm();
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError(ex, nameof(SubmitAClaimViewModel), nameof(HandleGetClaimFormCmd));
+                ErrorMessage = Strings.DefaultError;
+            }
             IsBusy = false;
         }
 
