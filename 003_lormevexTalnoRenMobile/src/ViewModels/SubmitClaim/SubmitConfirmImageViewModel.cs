@@ -520,7 +520,12 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
                         RightButtonText = Strings.YesItsClear;
                         LeftButtonText = Strings.NoRemovePage;
                         LeftButtonCommand = BuildRemovePageCommand();
-                        RightButtonCommand = BuildPageLegibleCommand();
+                        RightButtonCommand = new Command(o =>
+                        {
+                            if (!CanExecuteCommands) return;
+                            _currentPage.Legible = true;
+                            HandleIncrementStep(o);
+                        });
                         break;
                     case 2:
                         Question = Strings.IsThisStateFraudPage;
