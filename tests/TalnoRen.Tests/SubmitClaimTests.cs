@@ -74,11 +74,13 @@ namespace TalnoRen.Tests
         [InlineData(10000, "tap Next", "The claim submission period is your policy year plus 60 days")]
         [InlineData(-30, "tap Next", "Please enter an invoice date that is not in the future.")]
         [InlineData(0, "tap Multi-day Hospital Stay", "A multi-day invoice cannot have the same start date and end date.")]
+        [InlineData(0, "tap Multi-day Hospital Stay;tap Next", "A multi-day invoice cannot have the same start date and end date.")]
         public async Task An_invoice_date_outside_the_claim_rules_is_refused_on_the_details_step(int daysAgo, string then, string message)
         {
             await using var app = await AtDetails();
 
-            var screen = app.Run("type 2 a", "tap Lakewood", "type Invoice Amount 80", "pick 6 " + Day(daysAgo), then);
+            app.Run("type 2 a", "tap Lakewood", "type Invoice Amount 80", "pick 6 " + Day(daysAgo));
+            var screen = app.Run(then.Split(';'));
 
             Assert.Contains(message, screen);
             Assert.Contains("(SubmitDetailsPage)", screen);

@@ -42,8 +42,8 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
             }
         }
 
-        public List<Vet> OriginalVetList { get; set; }
-        public List<Vet> FilteredVetList { get; set; }
+        public List<Vet> OriginalVetList { get; set; } = new List<Vet>();
+        public List<Vet> FilteredVetList { get; set; } = new List<Vet>();
         public ICommand _tooltipCmd;
         public ICommand TooltipCmd =>
             _tooltipCmd ?? (_tooltipCmd = new Command(HandleTooltipCmd));
@@ -769,10 +769,14 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
             validated = SelectedVetValidation.Validate(SelectedVet);
             validated = DollarTextValidation.Validate(_dollarAmount) && validated;
 
+            // Date validation runs before the same-dates check so it applies even when earlier
+            // checks failed. It resets the date error state, so the check below comes after it.
+            validated = InvoiceDateValidation.Validate(FromDate) && validated;
+
             //validate the date page
             if (validated && !SingleTF)
             {
-                // The same-dates check only runs when vet and amount are already valid.
+                // The same-dates check only runs when vet, amount and date are already valid.
                 if (ToDate == FromDate)
                 {
                     InvoiceDateValidation.IsValid = false;
@@ -780,12 +784,6 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
                     validated = false;
                 };
             }
-
-            // Date validation runs last so it applies even when earlier checks failed. It also
-            // resets the date error state set above before validating.
-            validated = InvoiceDateValidation.Validate(FromDate) && validated;
-
-
 
             return validated;
         }
@@ -898,7 +896,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
             OriginalVetList = vetList ?? new List<Vet>();
             // Only Preferred and Plus vets are shown before the user searches; the full list is
             // kept for longer search terms.
-            FilteredVetList = vetList?.Where(a => a.Category == VetCategory.Preferred || a.Category == VetCategory.Plus).ToList();
+            FilteredVetList = OriginalVetList.Where(a => a.Category == VetCategory.Preferred || a.Category == VetCategory.Plus).ToList();
 
             VetList = FilteredVetList ?? new List<Vet>();
         }
