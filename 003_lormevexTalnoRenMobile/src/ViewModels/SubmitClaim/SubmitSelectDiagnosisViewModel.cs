@@ -337,12 +337,15 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
             // The command parameter must be the ListView itself, not the tapped item.
             var ListView = obj as ListView;
             var selectedDx = ListView.SelectedItem as DiagnosisList;
+            if (selectedDx == null)
+            {
+                return;
+            }
             // Duplicates are detected by CRM id, not by name, because names change once friendly
             // text is stripped.
             var diagnosisAlreadySelected = SelectedDiagnoses.FirstOrDefault(d => (selectedDx != null) && (d.CrmDiagnosisId == selectedDx.CrmDiagnosisId)) != null;
 
-            // If nothing is selected (selectedDx is null), the check above yields false and this
-            // branch is taken.
+            // Only reached with a selected item, since a null selection returns above.
             if (!diagnosisAlreadySelected)
             {
                 // Removes the "(friendly, names)" suffix added by AppendFriendlyDiagnoses so the
