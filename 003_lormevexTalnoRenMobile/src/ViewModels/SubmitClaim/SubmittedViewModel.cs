@@ -119,22 +119,32 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
             SetBusy(Strings.Loading);
 
 
-            // Claims are fetched and the overview view model is built off the UI thread. There is
-            // no try/catch, so a failure leaves busy state and disabled commands in place.
-            var vm = await Task.Run(async () => { 
-                var data = await _claimsManager.GetClaimsList();
+            // Claims are fetched and the overview view model is built off the UI thread. A failure
+            // keeps the user on this screen and restores busy state and commands.
+            try
+            {
+                var vm = await Task.Run(async () => { 
+                    var data = await _claimsManager.GetClaimsList();
 
-                var vmx = ServiceLocator.Current.GetInstance<ClaimsOverviewViewModel>();
-                vmx.InitializeViewModel(data);
-                return vmx;
-            });
+                    var vmx = ServiceLocator.Current.GetInstance<ClaimsOverviewViewModel>();
+                    vmx.InitializeViewModel(data);
+                    return vmx;
+                });
 
-            // Clearing to HomePage before navigating means back from the overview returns home,
-            // not to this confirmation screen.
-            NavService.ClearStackToType(typeof(HomePage));
-            await NavService.NavigateAsync<ClaimsOverviewPage, ClaimsOverviewViewModel>(vm, true);
-            IsBusy = false;
-            CanExecuteCommands = true;
+                // Clearing to HomePage before navigating means back from the overview returns home,
+                // not to this confirmation screen.
+                NavService.ClearStackToType(typeof(HomePage));
+                await NavService.NavigateAsync<ClaimsOverviewPage, ClaimsOverviewViewModel>(vm, true);
+            }
+            catch (Exception)
+            {
+                // The user stays on this screen and may try again.
+            }
+            finally
+            {
+                IsBusy = false;
+                CanExecuteCommands = true;
+            }
         }
 
         public ICommand StartAnotherCmd
