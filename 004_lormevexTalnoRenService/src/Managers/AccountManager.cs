@@ -173,9 +173,9 @@ namespace lormevex.TalnoRen.Service.Managers
 
         public override void ResetManager()
         {
-            AccountDetails = null;
-            ProfileDetails = null;
-            AddressDetails = null;
+            _accountDetails = null;
+            _profileDetails = null;
+            _addressDetails = null;
         }
 
         public async Task<OperationResult> ChangeUserName(string newUsername)
