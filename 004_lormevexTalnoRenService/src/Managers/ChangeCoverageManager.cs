@@ -247,8 +247,11 @@ namespace lormevex.TalnoRen.Service.Managers
             if (!sessionId.HasValue || sessionId.Value == Guid.Empty)
             {
                 sessionId = _changeCoverageConnector.GetSessionIdByPolicyId(_securedStorage.GetCurrentPolicyId());
-                // Accessing .Value throws if the server returns no id.
-                SetSessionId(sessionId.Value);
+                // The id is cached only when the server returns one.
+                if (sessionId.HasValue)
+                {
+                    SetSessionId(sessionId.Value);
+                }
             }
 
             return sessionId;
