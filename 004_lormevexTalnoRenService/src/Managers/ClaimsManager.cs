@@ -97,7 +97,7 @@ namespace lormevex.TalnoRen.Service.Managers
                 // species default below.
                 PetDetails singlePet = petPictures.FirstOrDefault(i => i.petId == pet.PetId);
 
-                foreach (var claims1 in claimsList)
+                foreach (var claims1 in claimsList ?? new List<ClaimSummaryDto>())
                 {
                     var claim = claims1.MapClaimSummaryDtoToClaim();
 
