@@ -144,11 +144,10 @@ namespace lormevex.TalnoRen.Service.Managers
                 sessionId = sessionId.Value,
             };
 
-            // Sends the save only when earlier details exist and the hospital, the day of either
-            // date or the amount differs, so a first save with no prior invoice details never
-            // reaches the connector. Because && binds tighter than ||, each date check stands as
-            // its own alternative.
-            if (existingSession.InvoiceDetails != null && (existingSession.InvoiceDetails.HospitalId !=
+            // Sends the save when there are no earlier details, or when the hospital, the day of
+            // either date, the presence of an end date or the amount differs. Because && binds
+            // tighter than ||, each date check stands as its own alternative.
+            if (existingSession.InvoiceDetails == null || (existingSession.InvoiceDetails.HospitalId !=
                                                            saveInvoiceDetailsModel.invoiceDetails.HospitalId ||
                                                            (existingSession.InvoiceDetails.InvoiceDate != null &&
                                                             saveInvoiceDetailsModel.
@@ -156,6 +155,8 @@ namespace lormevex.TalnoRen.Service.Managers
                                                            (existingSession.InvoiceDetails.InvoiceDate.Value.Date !=
                                                             saveInvoiceDetailsModel.invoiceDetails.InvoiceDate.Value
                                                                 .Date) ||
+                                                           (existingSession.InvoiceDetails.InvoiceEndDate == null) !=
+                                                           (saveInvoiceDetailsModel.invoiceDetails.InvoiceEndDate == null) ||
                                                            (existingSession.InvoiceDetails.InvoiceEndDate != null &&
                                                             saveInvoiceDetailsModel.
                                                                 invoiceDetails.InvoiceEndDate != null) &&
@@ -529,6 +530,7 @@ namespace lormevex.TalnoRen.Service.Managers
             //Cache the session Id
             await _cacheRepository.InsertItem(Constants.SacSessionId, createResponse.Id,
                 DateTimeOffset.Now.AddSeconds(Constants.LongCacheSeconds));
+            await _cacheRepository.InvalidateItem(Constants.SacSessionData);
             //Now go use the session Id to get the actual session.
             return await GetSession(createResponse.Id);
         }
