@@ -54,7 +54,7 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Home
 
         private static void OnTextChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            ((HomePageItem)bindable).label.Text = newValue.ToString();
+            ((HomePageItem)bindable).label.Text = newValue?.ToString();
         }
 	    public string Text
 	    {
