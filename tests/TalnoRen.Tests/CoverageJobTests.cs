@@ -4,7 +4,7 @@ using Xunit;
 
 namespace TalnoRen.Tests
 {
-    /// <summary>Issue 14: adding a pet (job 28), changing coverage (job 29) and the new pet's photo (job 30).</summary>
+    /// <summary>Adding a pet, changing coverage and the new pet's photo.</summary>
     public class CoverageJobTests
     {
         static readonly string[] ToFinalize = { "tap Next", "wait Add New Pet", "tap Next", "wait I Understand My Coverage Changes and New Policy Payment Totals" };

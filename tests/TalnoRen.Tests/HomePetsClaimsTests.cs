@@ -8,7 +8,7 @@ using Xunit;
 
 namespace TalnoRen.Tests
 {
-    /// <summary>Jobs 9, 10, 11, 31 and 27: home, my pets and a pet's details, claim status, contact us, sign out.</summary>
+    /// <summary>Home, my pets and a pet's details, claim status, contact us, sign out.</summary>
     public class HomePetsClaimsTests
     {
         static async Task<AppHarness> SignedIn(Action<PortalStandIn.PortalServerHandle> before = null)

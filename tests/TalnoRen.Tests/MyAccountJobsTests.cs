@@ -4,7 +4,7 @@ using Xunit;
 
 namespace TalnoRen.Tests
 {
-    /// <summary>Jobs 22 to 26: My Account and its changes, from the login screen.</summary>
+    /// <summary>My Account and its changes, from the login screen.</summary>
     public class MyAccountJobsTests
     {
         static async Task<AppHarness> OnMyAccount(string username, string password, string policy = null)

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace TalnoRen.Tests
 {
-    /// <summary>Issue 8: the start-up checks, signing in and the login page's other ways (jobs 1-8 and 32).</summary>
+    /// <summary>The start-up checks, signing in and the login page's other ways.</summary>
     public class StartAndSignInJobTests
     {
         const string NoFingerprint = "cancel";
