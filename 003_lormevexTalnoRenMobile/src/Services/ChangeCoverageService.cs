@@ -32,14 +32,14 @@ namespace lormevex.TalnoRen.Mobile.Services
         private readonly INavService _navService;
         private readonly IChangeCoverageManager _changeCoverageManager;
         private readonly ILogger _logger;
-        private readonly IUserDialogs _userIDialogs;
+        private readonly IUserDialogs _userDialogs;
 
         public ChangeCoverageService(INavService navService, IChangeCoverageManager changeCoverageManager, ILogger logger, IUserDialogs userDialogs)
         {
             _logger = logger;
             _navService = navService;
             _changeCoverageManager = changeCoverageManager;
-            _userIDialogs = userDialogs;
+            _userDialogs = userDialogs;
         }
 
         /// <summary>
@@ -224,7 +224,7 @@ namespace lormevex.TalnoRen.Mobile.Services
             {
                 MainThread.BeginInvokeOnMainThread(async () =>
                 {
-                    var result = await _userIDialogs.ConfirmAsync("Your pet has a coverage type that cannot be changed via TalnoRen, we apologize for this inconvenience. Please contact us for help.",
+                    var result = await _userDialogs.ConfirmAsync("Your pet has a coverage type that cannot be changed via TalnoRen, we apologize for this inconvenience. Please contact us for help.",
                     "Unable to Process Request",
                     Strings.ContactUs,
                     Strings.OK);
@@ -265,12 +265,12 @@ namespace lormevex.TalnoRen.Mobile.Services
             {
                 // User has already submitted, Go to Submitted Page
                 case SessionState.Converted:
-                    var ccvm = CommonServiceLocator.ServiceLocator.Current.GetInstance<CoverageConfirmationViewModel>();
+                    var confirmationViewModel = CommonServiceLocator.ServiceLocator.Current.GetInstance<CoverageConfirmationViewModel>();
                     // The confirmation view model is started with null, with no request data.
-                    await ccvm.InitializeViewModel(null);
-                    var ccp = CommonServiceLocator.ServiceLocator.Current.GetInstance<CoverageConfirmationPage>();
-                    ccp.BindingContext = ccvm;
-                    MainThread.BeginInvokeOnMainThread(async () => await _navService.NavigateAsync(ccp, true));
+                    await confirmationViewModel.InitializeViewModel(null);
+                    var confirmationPage = CommonServiceLocator.ServiceLocator.Current.GetInstance<CoverageConfirmationPage>();
+                    confirmationPage.BindingContext = confirmationViewModel;
+                    MainThread.BeginInvokeOnMainThread(async () => await _navService.NavigateAsync(confirmationPage, true));
                     break;
 
                 // Something is wrong when loading or creating the session, go to Error Page

@@ -97,9 +97,9 @@ namespace lormevex.TalnoRen.Service.Managers
                 // species default below.
                 PetDetails singlePet = petPictures.FirstOrDefault(i => i.petId == pet.PetId);
 
-                foreach (var claims1 in claimsList ?? new List<ClaimSummaryDto>())
+                foreach (var claimSummary in claimsList ?? new List<ClaimSummaryDto>())
                 {
-                    var claim = claims1.MapClaimSummaryDtoToClaim();
+                    var claim = claimSummary.MapClaimSummaryDtoToClaim();
 
                     claim.PetName = pet.Name;
 

@@ -41,7 +41,7 @@ namespace lormevex.TalnoRen.Service.Security
         bool SetRememberedUsername(string val);
         
         bool GetUserOfferedFingerPrint();
-        bool SetUserOfferedFingerPrint(bool decline);
+        bool SetUserOfferedFingerPrint(bool offered);
         bool GetPolicyCanceled();
         bool SetPolicyCanceled(bool b);
         bool SetHideWellness(bool value);

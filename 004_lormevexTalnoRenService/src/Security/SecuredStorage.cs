@@ -173,12 +173,12 @@ namespace lormevex.TalnoRen.Service.Security
             }).Result;
         }
 
-        public bool SetUserOfferedFingerPrint(bool decline)
+        public bool SetUserOfferedFingerPrint(bool offered)
         {
             return Task.Run(async () => {
                 try
                 {
-                    await SecureStorage.SetAsync(UserOfferedFingerprint, decline.ToString());
+                    await SecureStorage.SetAsync(UserOfferedFingerprint, offered.ToString());
                     return true;
                 }
                 catch

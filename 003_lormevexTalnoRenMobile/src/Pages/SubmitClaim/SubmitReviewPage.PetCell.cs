@@ -6,7 +6,7 @@ namespace lormevex.TalnoRen.Mobile.Pages.SubmitClaim
 {
   public partial class SubmitReviewPage : ContentPage
   {
-    private sealed partial class rc
+    private sealed partial class PetCell
     {
       /// <summary>
       /// Builds one list row per bound item; every binding path is resolved against that item, so

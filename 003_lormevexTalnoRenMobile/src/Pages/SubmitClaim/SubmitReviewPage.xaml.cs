@@ -220,7 +220,7 @@ namespace lormevex.TalnoRen.Mobile.Pages.SubmitClaim
 
         private DataTemplate CreateDocumentTemplate() => new DataTemplate(CreateDocumentCell);
 
-        private DataTemplate CreatePetTemplate() => new DataTemplate(() => new rc().LoadDataTemplate());
+        private DataTemplate CreatePetTemplate() => new DataTemplate(() => new PetCell().LoadDataTemplate());
 
         private static T AppResource<T>(string key)
         {

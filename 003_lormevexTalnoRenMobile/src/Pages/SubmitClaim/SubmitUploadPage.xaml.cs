@@ -16,7 +16,7 @@ namespace lormevex.TalnoRen.Mobile.Pages.SubmitClaim
         private SubmitUploadPage submituploadpage;
         private RepeaterView invoicerepeater;
         private StackLayout addinvoicelayout;
-        private Label text111;
+        private Label addAnotherPageLabel;
         private Label Back;
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace lormevex.TalnoRen.Mobile.Pages.SubmitClaim
             addIcon.SetValue(IconLabel.IconSizeProperty, Device.GetNamedSize(NamedSize.Medium, typeof(IconLabel)));
             addinvoicelayout.Children.Add(addIcon);
 
-            text111 = new Label
+            addAnotherPageLabel = new Label
             {
                 FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label)),
                 HorizontalTextAlignment = TextAlignment.Center,
@@ -168,7 +168,7 @@ namespace lormevex.TalnoRen.Mobile.Pages.SubmitClaim
                 TextColor = (Color)FindStaticResource("IconLightBlue"),
                 VerticalOptions = LayoutOptions.Center
             };
-            addinvoicelayout.Children.Add(text111);
+            addinvoicelayout.Children.Add(addAnotherPageLabel);
             contentStack.Children.Add(addinvoicelayout);
 
             var validationMessage = new ValidationMessage

@@ -75,7 +75,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
             GetReimbursementLimitData();
             getDeductibleLimitsRowData();
             GetReimbursementPercentageLimits();
-            getWellnessRedwardsRowData();
+            GetWellnessRewardsRowData();
 
             // Set last: a change here saves the pending selection above and loads again.
             PrescriptionDrugCoverage = pending.RxOption;

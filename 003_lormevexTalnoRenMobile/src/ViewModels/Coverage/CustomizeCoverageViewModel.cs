@@ -669,7 +669,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
             {
                 if (_wellnessRewardsLimitsRowData == null)
                 {
-                    getWellnessRedwardsRowData();
+                    GetWellnessRewardsRowData();
                 }
                 return _wellnessRewardsLimitsRowData;
             }
@@ -680,10 +680,10 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
             }
         }
 
-        void getWellnessRedwardsRowData()
+        void GetWellnessRewardsRowData()
         {
             var columnCount = 5;
-            var wellnessRedwardsRowData = new List<List<CoverageAmountItemViewModel>>();
+            var wellnessRewardsRowData = new List<List<CoverageAmountItemViewModel>>();
             List<CoverageAmountItemViewModel> newList;
             var valueCount = 0;
 
@@ -714,9 +714,9 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
                     newList.Add(item);
 
                 }
-                wellnessRedwardsRowData.Add(newList);
+                wellnessRewardsRowData.Add(newList);
             }
-            WellnessRewardsLimitsRowData = wellnessRedwardsRowData;
+            WellnessRewardsLimitsRowData = wellnessRewardsRowData;
         }
 
         public ICommand WellnessRewardsDisplayTipCommand

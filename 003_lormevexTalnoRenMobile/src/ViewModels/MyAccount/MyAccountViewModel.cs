@@ -277,8 +277,8 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.MyAccount
             switch (obj.ToString())
             {
                 case "Phone":
-                    var nameModel1 = Mapper.Map<string, ChangeNameViewModel>("Phone");
-                    await NavService.NavigateAsync<ChangeNamePage, ChangeNameViewModel>(nameModel1);
+                    var phoneModel = Mapper.Map<string, ChangeNameViewModel>("Phone");
+                    await NavService.NavigateAsync<ChangeNamePage, ChangeNameViewModel>(phoneModel);
                     break;
                 case "Username":
                     var nameModel = Mapper.Map<string, ChangeNameViewModel>("Username");

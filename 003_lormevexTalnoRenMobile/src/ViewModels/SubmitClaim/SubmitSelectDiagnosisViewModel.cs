@@ -68,7 +68,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
             DiagnosisData = _diagnosisManager.GetAllDiagnoses(petId);
             DiagnosisList = new ObservableCollection<DiagnosisList>(DiagnosisData.DiagnosisList);
 
-            var fullLaparoscopyList = _diagnosisManager.GetFullDiagnosisList(petId);
+            var fullDiagnosisList = _diagnosisManager.GetFullDiagnosisList(petId);
 
             // Ids are compared as strings, so the session's PetId text must match CurrentPet.Id
             // exactly, including Guid formatting and case.
@@ -84,7 +84,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
                 {
                     // Matched by CRM id as text. An id missing from the full list adds a null
                     // entry to SelectedDiagnoses.
-                    var diagnosisList = fullLaparoscopyList.DiagnosisList.FirstOrDefault(d => d.CrmDiagnosisId.ToString() == dx);
+                    var diagnosisList = fullDiagnosisList.DiagnosisList.FirstOrDefault(d => d.CrmDiagnosisId.ToString() == dx);
                     SelectedDiagnoses.Add(diagnosisList);
 
                 }

@@ -126,9 +126,9 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
                 var vm = await Task.Run(async () => { 
                     var data = await _claimsManager.GetClaimsList();
 
-                    var vmx = ServiceLocator.Current.GetInstance<ClaimsOverviewViewModel>();
-                    vmx.InitializeViewModel(data);
-                    return vmx;
+                    var overviewViewModel = ServiceLocator.Current.GetInstance<ClaimsOverviewViewModel>();
+                    overviewViewModel.InitializeViewModel(data);
+                    return overviewViewModel;
                 });
 
                 // Clearing to HomePage before navigating means back from the overview returns home,
