@@ -11,16 +11,16 @@ namespace lormevex.TalnoRen.Mobile.Triggers
     {
         protected override void Invoke(Entry entry)
         {
-            if (entry.Text != null && entry.Text.ToString().Length > 1)
+            if (entry.Text != null && entry.Text.Length > 1)
             {
                 // Leading zeros are stripped only when the text has more than one character, so a
                 // lone "0" is kept.
-                if (entry.Text.ToString().Substring(0, 1).Equals("0"))
+                if (entry.Text.Substring(0, 1).Equals("0"))
                 {
-                    entry.Text = entry.Text.ToString().TrimStart('0');
+                    entry.Text = entry.Text.TrimStart('0');
                 }
 
-                var text = entry.Text.ToString();
+                var text = entry.Text;
                 if (text.StartsWith("."))
                 {
                     // Restores the integer zero that trimming removes from input such as "0.25".

@@ -2,6 +2,7 @@ using BraraRa.Models.DTO;
 using BraraRa.Models.Lib;
 using BraraRa.Models.Requests;
 using lormevex.TalnoRen.Domain.Models;
+using lormevex.TalnoRen.Domain.Resources;
 using lormevex.TalnoRen.Domain.Helpers;
 using lormevex.TalnoRen.Service.Connectors;
 using lormevex.TalnoRen.Service.Connectors.Interfaces;
@@ -132,16 +133,16 @@ namespace lormevex.TalnoRen.Service.Managers
         }
 
         /// <summary>
-        /// Species 2 maps to the canine image and 1 to the feline one. A null or any other value
+        /// A dog maps to the canine image and a cat to the feline one. A null or any other value
         /// gets the unknown image.
         /// </summary>
         public ImageSource GetDefaultPetImage(int? species)
         {
-            if (species == 2)
+            if (species == (int)Species.Dog)
             {
                 return ImageSource.FromFile("caninedefault");
             }
-            else if (species == 1)
+            else if (species == (int)Species.Cat)
             {
                 return ImageSource.FromFile("felinedefault");
             }

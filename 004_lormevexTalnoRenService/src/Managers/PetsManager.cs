@@ -8,6 +8,7 @@ using lormevex.TalnoRen.Service.Connectors.Interfaces;
 using lormevex.TalnoRen.Service.Security;
 using lormevex.TalnoRen.Service.Repositories.Interfaces;
 using lormevex.TalnoRen.Domain.Models;
+using lormevex.TalnoRen.Domain.Resources;
 using BraraRa.Models.Lib;
 using lormevex.TalnoRen.Domain.Helpers;
 using Xamarin.Forms;
@@ -175,14 +176,14 @@ namespace lormevex.TalnoRen.Service.Managers
         }
 
         /// <summary>
-        /// Species 2 maps to the canine image and 1 to the feline image; any other value, null
+        /// A dog maps to the canine image and a cat to the feline image; any other value, null
         /// included, gets the unknown image.
         /// </summary>
         public ImageSource GetDefaultPetImage(int? species)
         {
-            if (species == 2)
+            if (species == (int)Species.Dog)
                 return ImageSource.FromFile("caninedefault");
-            if (species == 1)
+            if (species == (int)Species.Cat)
                 return ImageSource.FromFile("felinedefault");
 
             return ImageSource.FromFile("unknowndefault");

@@ -250,7 +250,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Payments
                     {
                         // The renewal date is the day after the policy end date, e.g. an end date
                         // of March 31 shows as "April 01, 2025" style text after conversion.
-                        DateTime localDate = (DateTime)(isoDate).Value.AddDays(1);
+                        DateTime localDate = isoDate.Value.AddDays(1);
                         _policyRenewalDateString = localDate.ConvertToZalrivioDateTime().ToString("MMMM dd, yyyy");
                     }
                 }
@@ -709,11 +709,8 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Payments
         {
             get
             {
-                // A reimbursement method value of 3 also counts as direct deposit alongside the
-                // named option.
                 _isReimbursementDirectDeposit = 
-                    (_billingResponse.ReimbursementMethod == Constants.ReimbursementMethodOptions.DirectDeposit
-                    || _billingResponse.ReimbursementMethod == 3);
+                    (_billingResponse.ReimbursementMethod == Constants.ReimbursementMethodOptions.DirectDeposit);
                 return _isReimbursementDirectDeposit;
             }
             set

@@ -107,8 +107,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Payments
                 {
                     var model = new ReimbursementModel();
                     model.PolicyId = _securedStorage.GetCurrentPolicyId();
-                    // 1 is the reimbursement method value this screen submits.
-                    model.ReimbursementMethod = 1;
+                    model.ReimbursementMethod = Constants.ReimbursementMethodOptions.Mail;
 
                     var response = await _billingManager.SaveReimbursementInformation(model);
 

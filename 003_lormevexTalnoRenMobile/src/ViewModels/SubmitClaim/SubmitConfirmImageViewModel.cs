@@ -543,7 +543,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
                         CenterButtonText = Strings.OkRemovePage;
                         CenterButtonCommand = BuildRemovePageCommand();
                         break;
-                    case 4:
+                    case PetSelectionStep:
                         // A PetId that is null, empty, or not in PetList leaves SelectedPet as it
                         // was.
                         if (_currentPage.PetId != null)
