@@ -45,21 +45,21 @@ namespace lormevex.TalnoRen.Service.Managers
         {
             // Each pet then gets one detail lookup, served from cache for a medium period, so a
             // list of n pets costs up to n connector calls on a cold cache.
-            var lst = await GetBasicMyPets(true);
+            var pets = await GetBasicMyPets(true);
 
-            for(int i = 0; i < lst.Count; i++)
+            for(int i = 0; i < pets.Count; i++)
             {
-                var pdr = await GetPetDetailsResponse(lst[i].Id);
+                var petDetailsResponse = await GetPetDetailsResponse(pets[i].Id);
                 // The mapper returns the pet to keep, so the list slot is replaced rather than
                 // updated in place.
-                lst[i] = pdr.MapPetDetailsResponseToMyPet(lst[i]);
+                pets[i] = petDetailsResponse.MapPetDetailsResponseToMyPet(pets[i]);
             }
-            return lst;
+            return pets;
         }
 
         public async Task<ObservableCollection<Domain.Models.MyPet>> GetBasicMyPets(bool getInActivePets = false)
         {
-            var lst = new ObservableCollection<Domain.Models.MyPet>();
+            var pets = new ObservableCollection<Domain.Models.MyPet>();
 
             var homeResponse = await GetHomeResponse();
 
@@ -77,7 +77,7 @@ namespace lormevex.TalnoRen.Service.Managers
                 // starting tomorrow or later keeps the default renewal date.
                 if (newPet.PolicyStartDate < DateTime.Today.AddDays(1))
                     newPet.PolicyRenewalDate = newPet.PolicyStartDate.AddYears(1);
-                lst.Add(newPet);
+                pets.Add(newPet);
             }
 
             // Inactive pets get no policy dates, and a null or empty inactive list adds nothing.
@@ -87,16 +87,16 @@ namespace lormevex.TalnoRen.Service.Managers
                     {
                         var newPet = p.MapPetSummaryDtoToMyPet();
                         newPet.IsActive = false;
-                        lst.Add(newPet);
+                        pets.Add(newPet);
                     }
 
-            var pds = homeResponse.PetDetails;
+            var homePetDetails = homeResponse.PetDetails;
 
-            if (pds != null && pds.Count > 0)
+            if (homePetDetails != null && homePetDetails.Count > 0)
             {
-                foreach (var mp in lst)
+                foreach (var mp in pets)
                 {
-                    var pet = pds.FirstOrDefault(a => a.petId == mp.Id);
+                    var pet = homePetDetails.FirstOrDefault(a => a.petId == mp.Id);
                     if (pet != null)
                     {
                         // The bytes are decoded once here and the stream factory makes a fresh
@@ -114,18 +114,18 @@ namespace lormevex.TalnoRen.Service.Managers
             }
             else
             {
-                foreach (var mp in lst)
+                foreach (var mp in pets)
                 {
                     mp.ImageResource = GetDefaultPetImage((int)mp.Species);
                 }
             }
 
-            foreach(var l in lst)
+            foreach(var l in pets)
             {
                 l.HideWellness = hideWell;
             }
 
-            return lst;
+            return pets;
         }
 
         /// <summary>
@@ -141,11 +141,11 @@ namespace lormevex.TalnoRen.Service.Managers
             // If the id matches no pet, petsDto is null here.
             var myPet = petsDto.MapPetSummaryDtoToMyPet();
 
-            var pds = homeResponse.PetDetails;
+            var homePetDetails = homeResponse.PetDetails;
 
-            if (pds != null && pds.Count > 0)
+            if (homePetDetails != null && homePetDetails.Count > 0)
             {
-                var pet = pds.FirstOrDefault(a => a.petId == myPet.Id);
+                var pet = homePetDetails.FirstOrDefault(a => a.petId == myPet.Id);
                 if (pet != null)
                 {
                     var imageBytes = Convert.FromBase64String(pet.petImageBase64);
@@ -161,8 +161,8 @@ namespace lormevex.TalnoRen.Service.Managers
                 myPet.ImageResource = GetDefaultPetImage((int)myPet.Species);
             }
 
-            var pdr = await GetPetDetailsResponse(id);
-            myPet = pdr.MapPetDetailsResponseToMyPet(myPet);
+            var petDetailsResponse = await GetPetDetailsResponse(id);
+            myPet = petDetailsResponse.MapPetDetailsResponseToMyPet(myPet);
             myPet.HideWellness = _policyManager.HideWellness;
             // The wellness panel shows only when wellness is not hidden for the policy and the pet
             // has wellness.

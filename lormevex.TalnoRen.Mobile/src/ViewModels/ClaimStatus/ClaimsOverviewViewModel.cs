@@ -283,7 +283,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.ClaimStatus
                      // SingleOrDefault throws if two pictures share a pet id, and that pet is then
                      // skipped by the catch.
                      var currentPictureFile = petPictures?.SingleOrDefault(i => i.petId == pet.PetId);
-                    ClaimsforPetItem clps = new ClaimsforPetItem();
+                    ClaimsforPetItem claimsForPet = new ClaimsforPetItem();
                     ImageSource imageSource;
                     // Image order: the first claim's image, then the stored base64 picture, then a
                     // default for the species.
@@ -304,9 +304,9 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.ClaimStatus
                         imageSource = this.ClaimsManager.GetDefaultPetImage(pet.Species);
 
                     }
-                    clps.InitializeViewModel(filteredClaims, pet.Name, pet.IsActive, imageSource, this);
+                    claimsForPet.InitializeViewModel(filteredClaims, pet.Name, pet.IsActive, imageSource, this);
 
-                    petList.Add(clps);
+                    petList.Add(claimsForPet);
                 }
                 catch (Exception ex)
                 {

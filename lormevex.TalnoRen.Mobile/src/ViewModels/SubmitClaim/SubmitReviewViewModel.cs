@@ -60,7 +60,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
             var pets = await _petsManager.GetBasicMyPets(false);
             
             var images = new List<ReviewDocModel>();
-            var diag = new List<ReviewDiagnosisModel>();
+            var diagnoses = new List<ReviewDiagnosisModel>();
             
             // Pages are counted from 1, so with three invoices the captions read "1 of 3 Pages"
             // through "3 of 3 Pages".
@@ -97,28 +97,28 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
             
             InvoiceProvider = _submission.InvoiceDetails.HospitalName;
             
-            foreach (var pd in session.PetDetails)
+            foreach (var petDetails in session.PetDetails)
             {
                 // A pet with no selected diagnoses gets a single placeholder entry, so the list is
                 // never empty and indexing its first item is valid.
-                var pdiags = pd.SelectDiagnosisFriendlyNames.Count > 0 ? pd.SelectDiagnosisFriendlyNames : new List<string> { "No Diagnosis Provided" };
+                var diagnosisNames = petDetails.SelectDiagnosisFriendlyNames.Count > 0 ? petDetails.SelectDiagnosisFriendlyNames : new List<string> { "No Diagnosis Provided" };
                 // A null additional-details value is replaced by an empty string, which also
                 // writes that value back into the session.
-                pd.AdditionalDiagnosisDetails ??= string.Empty;
+                petDetails.AdditionalDiagnosisDetails ??= string.Empty;
                 // Pet ids are compared as strings, so the session id is converted with ToString
                 // before matching.
-                var pet = pets.FirstOrDefault(p => p.Id == pd.PetId.ToString());
+                var pet = pets.FirstOrDefault(p => p.Id == petDetails.PetId.ToString());
                 
-                diag.Add(new ReviewDiagnosisModel
+                diagnoses.Add(new ReviewDiagnosisModel
                 {
-                    Heading = pd.PetName,
-                    SubText = (pd.SelectDiagnosisFriendlyNames.Count > 1 ? string.Join(", ", pdiags) : pdiags[0]),
-                    AddText = pd.AdditionalDiagnosisDetails,
+                    Heading = petDetails.PetName,
+                    SubText = (petDetails.SelectDiagnosisFriendlyNames.Count > 1 ? string.Join(", ", diagnosisNames) : diagnosisNames[0]),
+                    AddText = petDetails.AdditionalDiagnosisDetails,
                     ImageSource = pet.ImageResource
                 });
             }
             
-            ReviewDiagnosis = new ObservableCollection<ReviewDiagnosisModel>(diag);
+            ReviewDiagnosis = new ObservableCollection<ReviewDiagnosisModel>(diagnoses);
 
             SessionData = session;
         }
@@ -192,14 +192,14 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
                     // UI thread; the page is attached to navigation only after this returns.
                     var submitPage = await Task.Run(async () =>
                     {
-                        var svm = ServiceLocator.Current.GetInstance<SubmittedViewModel>();
-                        var sp = ServiceLocator.Current.GetInstance<SubmittedPage>();
+                        var submittedViewModel = ServiceLocator.Current.GetInstance<SubmittedViewModel>();
+                        var submittedPage = ServiceLocator.Current.GetInstance<SubmittedPage>();
                         
-                        await svm.InitializeViewModel(s, response, SessionData);
+                        await submittedViewModel.InitializeViewModel(s, response, SessionData);
                         
-                        sp.BindingContext = svm;
+                        submittedPage.BindingContext = submittedViewModel;
                         
-                        return sp;
+                        return submittedPage;
                     });
                 
                     // The stack is cut back to the home page first, so going back from the

@@ -181,11 +181,11 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
             SetBusy(Strings.Loading);
             // The current collection is captured once, so the update and the next page both use
             // the same instance.
-            var sPets = SelectedPets;
+            var selectedPets = SelectedPets;
 
             try
             {
-                if (sPets.Count == 0)
+                if (selectedPets.Count == 0)
                 {
                     await _userDialogs.AlertAsync("Please select a pet.");
                 }
@@ -194,20 +194,20 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
 
                     // The session is updated with the chosen pets before the diagnosis page is
                     // built, and its result is passed to that page.
-                    var det = SubmitAClaimManager.UpdateSessionPets(sPets, SessionData);
+                    var sessionPets = SubmitAClaimManager.UpdateSessionPets(selectedPets, SessionData);
 
                     // The diagnosis view model and page are resolved and wired off the UI thread.
                     // Only navigation happens back here.
-                    var pg = await Task.Run(() =>
+                    var diagnosisPage = await Task.Run(() =>
                     {
                         var vm = ServiceLocator.Current.GetInstance<SubmitSelectDiagnosisViewModel>();
-                        vm.InitializeViewModel(sPets, det);
+                        vm.InitializeViewModel(selectedPets, sessionPets);
                         var p = ServiceLocator.Current.GetInstance<SubmitSelectDiagnosisPage>();
                         p.BindingContext = vm;
                         return p;
                     });
 
-                    await NavService.NavigateAsync(pg, true);
+                    await NavService.NavigateAsync(diagnosisPage, true);
                 }
             }
             catch (Exception e)

@@ -60,7 +60,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
                 // Every pet in the session gets an entry, not only the selected ones.
                 foreach (var pet in session.PetDetails)
                 {
-                    var nm = new ClaimFormModel
+                    var claimForm = new ClaimFormModel
                     {
                         ImageSource = pets.First(a => a.Id == pet.PetId.ToString()).ImageResource,
                         EditTextLine1 = $"Claim for {pet.PetName}",
@@ -71,9 +71,9 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
                     // A ranged invoice shows as "start - end". For example, 03/01/24 - 03/05/24.
                     if (_submission.InvoiceDetails.InvoiceEndDate != null)
                     {
-                        nm.EditTextLine3 = nm.EditTextLine3 + " - " + _submission.InvoiceDetails.InvoiceEndDate.Value.ConvertToZalrivioDateTime().ToString("MM/dd/yy");
+                        claimForm.EditTextLine3 = claimForm.EditTextLine3 + " - " + _submission.InvoiceDetails.InvoiceEndDate.Value.ConvertToZalrivioDateTime().ToString("MM/dd/yy");
                     }
-                    ClaimsList.Add(nm);
+                    ClaimsList.Add(claimForm);
                 }
             }
 
