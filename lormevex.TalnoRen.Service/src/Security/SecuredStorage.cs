@@ -301,8 +301,7 @@ namespace lormevex.TalnoRen.Service.Security
             }
             // SetUsername runs whatever the password outcome was, so a false result can mean the
             // username was stored but the password was not.
-            bool result = SetUsername(username) && shouldSavePassword;
-            return result;
+            return SetUsername(username) && shouldSavePassword;
         }
 
         public Guid GetCurrentPolicyId()

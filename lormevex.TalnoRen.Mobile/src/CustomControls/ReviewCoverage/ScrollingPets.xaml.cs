@@ -48,9 +48,8 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.ReviewCoverage
 			}
 			get
 			{
-				var t = (string)GetValue(PetIdProperty);
 				// Null if PetId has been set to null; the default is "".
-				return t;
+				return (string)GetValue(PetIdProperty);
 			}
 		}
 		public static readonly BindableProperty PetIdProperty = BindableProperty.Create(nameof(PetId), typeof(string), typeof(ScrollingPets), "", BindingMode.TwoWay, null, PetIdPropertyChanged);
@@ -62,7 +61,7 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.ReviewCoverage
             var control = (ScrollingPets)bindable;
 			var tapGestureRecognizer = control.MyPetScroller.GestureRecognizers.FirstOrDefault() as TapGestureRecognizer;
 			if (tapGestureRecognizer != null)
-				tapGestureRecognizer.CommandParameter = (string)newValue;
+				tapGestureRecognizer.CommandParameter = newValue;
         }
 
 	    public bool IsSelected
@@ -73,8 +72,7 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.ReviewCoverage
 		    }
 		    get
 		    {
-			    var t = (bool)GetValue(IsSelectedProperty);
-			    return t;
+			    return (bool)GetValue(IsSelectedProperty);
 		    }
 	    }
 		public static readonly BindableProperty IsSelectedProperty = BindableProperty.Create(nameof(IsSelected), typeof(bool), typeof(ScrollingPets), false, BindingMode.TwoWay, null, HandleBindingPropertyChangingDelegate);
@@ -86,7 +84,7 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.ReviewCoverage
 		private static void HandleBindingPropertyChangingDelegate(BindableObject bindable, object oldValue, object newValue)
 		{
 			var control = (ScrollingPets)bindable;
-            if ((bool)newValue is true)
+            if ((bool)newValue)
             {
                 control.Name.TextColor = Color.White;
 				control.MyPetScroller.BackgroundColor = Color.FromHex("#00afb3");

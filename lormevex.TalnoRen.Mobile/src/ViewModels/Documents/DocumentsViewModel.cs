@@ -299,8 +299,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Documents
             using MemoryStream memoryStream = new MemoryStream();
             file.GetStream().CopyTo(memoryStream);
             file.Dispose();
-            var bArray = memoryStream.ToArray();
-            return bArray;
+            return memoryStream.ToArray();
         }
 
         private async Task<Plugin.Media.Abstractions.MediaFile> TakeAPhoto()
