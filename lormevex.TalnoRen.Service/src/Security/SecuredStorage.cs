@@ -157,10 +157,10 @@ namespace lormevex.TalnoRen.Service.Security
                 try
                 {
 
-                    var d = await SecureStorage.GetAsync(UserOfferedFingerprint);
+                    var stored = await SecureStorage.GetAsync(UserOfferedFingerprint);
                     // A missing (null) or unparseable value reads as false. Values written by
                     // bool.ToString() are "True" or "False", which TryParse accepts.
-                    if (bool.TryParse(d, out bool res))
+                    if (bool.TryParse(stored, out bool res))
                     {
                         return res;
                     }
@@ -194,8 +194,8 @@ namespace lormevex.TalnoRen.Service.Security
                 try
                 {
 
-                    var d = await SecureStorage.GetAsync(PolicyCanceled);
-                    if (bool.TryParse(d, out bool res))
+                    var stored = await SecureStorage.GetAsync(PolicyCanceled);
+                    if (bool.TryParse(stored, out bool res))
                     {
                         return res;
                     }
@@ -257,8 +257,8 @@ namespace lormevex.TalnoRen.Service.Security
             return Task.Run(async () => {
                 try
                 {
-                    var st = await SecureStorage.GetAsync(UseFingerprintKey);
-                    if (bool.TryParse(st, out bool res))
+                    var stored = await SecureStorage.GetAsync(UseFingerprintKey);
+                    if (bool.TryParse(stored, out bool res))
                     {
                         return res;
                     }
@@ -309,8 +309,8 @@ namespace lormevex.TalnoRen.Service.Security
             return Task.Run(async () => {
                 try
                 {
-                    var g = await SecureStorage.GetAsync(CurrentPolicyIdKey);
-                    if (Guid.TryParse(g, out Guid id))
+                    var storedId = await SecureStorage.GetAsync(CurrentPolicyIdKey);
+                    if (Guid.TryParse(storedId, out Guid id))
                     {
                         return id;
                     }
@@ -359,12 +359,12 @@ namespace lormevex.TalnoRen.Service.Security
         /// Private because the number is only written together with the id, through
         /// SaveCurrentPolicyPair.
         /// </summary>
-        private bool SetCurrentPolicyNumber(string nmbr)
+        private bool SetCurrentPolicyNumber(string policyNumber)
         {
             return Task.Run(async () => {
                 try
                 {
-                    await SecureStorage.SetAsync(CurrentPolicyNumberKey, nmbr);
+                    await SecureStorage.SetAsync(CurrentPolicyNumberKey, policyNumber);
                     return true;
                 }
                 catch
@@ -445,8 +445,8 @@ namespace lormevex.TalnoRen.Service.Security
                 try
                 {
                     // Reads as false when never set.
-                    var st = await SecureStorage.GetAsync(HideWellnessKey);
-                    if (bool.TryParse(st, out bool res))
+                    var stored = await SecureStorage.GetAsync(HideWellnessKey);
+                    if (bool.TryParse(stored, out bool res))
                     {
                         return res;
                     }

@@ -31,10 +31,10 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.Standard
         /// </summary>
         private static void OnLoadingTextChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            var g = bindable as LoadingBox;
-            if (g != null)
+            var loadingBox = bindable as LoadingBox;
+            if (loadingBox != null)
             {
-                g.loadingText.Text = newValue?.ToString();
+                loadingBox.loadingText.Text = newValue?.ToString();
             }
         }
 

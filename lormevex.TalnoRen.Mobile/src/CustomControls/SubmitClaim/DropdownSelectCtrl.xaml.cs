@@ -149,10 +149,10 @@ namespace lormevex.TalnoRen.Mobile.CustomControls.SubmitClaim
             var diagnosisSelectionCtrl = (DropdownSelectCtrl)bindable;
             Console.WriteLine(newValue?.ToString());
             var id = diagnosisSelectionCtrl.PetId;
-            DiagnosisRequestModel drm = new DiagnosisRequestModel();
-            drm.PetId = id;
-            drm.SearchString = newValue?.ToString();
-            drm.PreviousDiagnosisCodes = new List<Guid>();
+            DiagnosisRequestModel diagnosisRequest = new DiagnosisRequestModel();
+            diagnosisRequest.PetId = id;
+            diagnosisRequest.SearchString = newValue?.ToString();
+            diagnosisRequest.PreviousDiagnosisCodes = new List<Guid>();
         }
 
         async void DiagnosisTextbox_Unfocused(object sender, FocusEventArgs e)
