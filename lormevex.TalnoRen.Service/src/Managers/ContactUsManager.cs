@@ -39,38 +39,36 @@ namespace lormevex.TalnoRen.Service.Managers
 
         public ApiResponse SendQuestion(String message)
         {
-            var SendQuestionModel = new SendQuestionModel();
-            string User = GetUserAgent();
+            var question = new SendQuestionModel();
 
             // The sender address, subject and queue name are fixed, so every mobile contact goes
             // to the same queue with the same subject.
-            SendQuestionModel.EmailUsFrom = "hello@furcare.example";
-            SendQuestionModel.Message = message;
-            SendQuestionModel.PolicyId = _securedStorage.GetCurrentPolicyId();
-            SendQuestionModel.Subject = "Furcare - Contact From TalnoRen Mobile App - Thank You";
-            SendQuestionModel.Username = _securedStorage.GetUsername();
-            SendQuestionModel.UserAgent = User;
-            SendQuestionModel.EmailUsQueue = "Zalrivio Customer Service";
+            question.EmailUsFrom = "hello@furcare.example";
+            question.Message = message;
+            question.PolicyId = _securedStorage.GetCurrentPolicyId();
+            question.Subject = "Furcare - Contact From TalnoRen Mobile App - Thank You";
+            question.Username = _securedStorage.GetUsername();
+            question.UserAgent = GetUserAgent();
+            question.EmailUsQueue = "Zalrivio Customer Service";
             // "MobileApp" marks the request as coming from this app rather than a web page.
-            SendQuestionModel.UrlReferrer = "MobileApp";
-            return _contactUsConnector.SendQuestion(SendQuestionModel);
+            question.UrlReferrer = "MobileApp";
+            return _contactUsConnector.SendQuestion(question);
         }
 
         public void SendClaimQuestion(string message,  string claimId, string claimNumber)
         {
-            var SendClaimQuestionModel = new ClaimsSendQuestionModel();
-            String User = GetUserAgent();
+            var claimQuestion = new ClaimsSendQuestionModel();
 
-            SendClaimQuestionModel.Message = message;
-            SendClaimQuestionModel.PolicyId = _securedStorage.GetCurrentPolicyId();
-            SendClaimQuestionModel.Username = _securedStorage.GetUsername();
-            SendClaimQuestionModel.UserAgent = User;
-            SendClaimQuestionModel.ClaimId = claimId;
-            SendClaimQuestionModel.ClaimNumber = claimNumber;
-            SendClaimQuestionModel.UrlReferrer = "MobileApp";
+            claimQuestion.Message = message;
+            claimQuestion.PolicyId = _securedStorage.GetCurrentPolicyId();
+            claimQuestion.Username = _securedStorage.GetUsername();
+            claimQuestion.UserAgent = GetUserAgent();
+            claimQuestion.ClaimId = claimId;
+            claimQuestion.ClaimNumber = claimNumber;
+            claimQuestion.UrlReferrer = "MobileApp";
             // No result is returned here, unlike SendQuestion. Any exception from the connector
             // reaches the caller.
-            _contactClaimsConnector.SendQuestion(SendClaimQuestionModel);
+            _contactClaimsConnector.SendQuestion(claimQuestion);
         }
 
         /// <summary>

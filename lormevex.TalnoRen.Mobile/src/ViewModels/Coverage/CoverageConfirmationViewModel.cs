@@ -315,13 +315,13 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
 
                 // The documents view model is resolved and initialized off the UI thread, then
                 // handed to navigation already loaded.
-                var AddtionalIdDocumentsVm = await Task.Run(async () =>
+                var documentsViewModel = await Task.Run(async () =>
                 {
                     var model = ServiceLocator.Current.GetInstance<DocumentsViewModel>();
                     await model.InitializeViewModel();
                     return model;
                 });
-                await NavService.NavigateAsync<DocumentsPage, DocumentsViewModel>(AddtionalIdDocumentsVm, true);
+                await NavService.NavigateAsync<DocumentsPage, DocumentsViewModel>(documentsViewModel, true);
                 CanExecuteCommands = true;
                 IsBusy = false;
             }

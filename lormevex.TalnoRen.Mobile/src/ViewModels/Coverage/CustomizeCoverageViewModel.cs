@@ -518,7 +518,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
                 // The column counter starts at 1 and the row closes when it reaches 6, because 6 %
                 // 6 is 0. The shared valueCount carries on across rows, so every value lands in
                 // exactly one cell and the last row may be short.
-                for (var columCount = 1; (columCount % (columnCount + 1) != 0) && valueCount < AnnualMaximumValidValues.Count; valueCount++, columCount++)
+                for (var column = 1; (column % (columnCount + 1) != 0) && valueCount < AnnualMaximumValidValues.Count; valueCount++, column++)
                 {
                     var item = new CoverageAmountItemViewModel()
                     {
@@ -578,7 +578,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
             for (var rowCount = 0; rowCount < newRowCount; rowCount++)
             {
                 newList = new List<CoverageAmountItemViewModel>();
-                for (var columCount = 1; (columCount % (columnCount + 1) != 0) && valueCount < DeductibleValidValues.Count; valueCount++, columCount++)
+                for (var column = 1; (column % (columnCount + 1) != 0) && valueCount < DeductibleValidValues.Count; valueCount++, column++)
                 {
                     var item = new CoverageAmountItemViewModel()
                     {
@@ -637,7 +637,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
             for (var rowCount = 0; rowCount < newRowCount; rowCount++)
             {
                 newList = new List<CoverageAmountItemViewModel>();
-                for (var columCount = 1; (columCount % (columnCount + 1) != 0) && valueCount < ReimbursementPercentageValidValues.Count; valueCount++, columCount++)
+                for (var column = 1; (column % (columnCount + 1) != 0) && valueCount < ReimbursementPercentageValidValues.Count; valueCount++, column++)
                 {
                     var item = new CoverageAmountItemViewModel()
                     {
@@ -693,7 +693,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
             for (var rowCount = 0; rowCount < newRowCount; rowCount++)
             {
                 newList = new List<CoverageAmountItemViewModel>();
-                for (var columCount = 1; (columCount % (columnCount + 1) != 0) && valueCount < WellnessValidValues.Count; valueCount++, columCount++)
+                for (var column = 1; (column % (columnCount + 1) != 0) && valueCount < WellnessValidValues.Count; valueCount++, column++)
                 {
                     var item = new CoverageAmountItemViewModel()
                     {
