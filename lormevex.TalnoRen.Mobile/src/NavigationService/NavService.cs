@@ -110,8 +110,7 @@ namespace lormevex.TalnoRen.Mobile.NavigationService
             // this lock.
             lock (_sync) //avoid resolving at the same time
             {
-                var instance = ServiceLocator.Current.GetInstance<T>();
-                return instance;
+                return ServiceLocator.Current.GetInstance<T>();
             }
         }
 

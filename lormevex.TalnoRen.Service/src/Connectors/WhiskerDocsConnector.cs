@@ -29,9 +29,7 @@ namespace lormevex.TalnoRen.Service.Connectors
         {
             // The action name comes from nameof, so renaming this method changes the endpoint it
             // posts to.
-            var responseObject = Post<GetWhiskerDocsPetParentDataResponse, Guid>(nameof(GetPolicyData), policyId);
-            
-            return responseObject;
+            return Post<GetWhiskerDocsPetParentDataResponse, Guid>(nameof(GetPolicyData), policyId);
         }
     }
 }

@@ -377,13 +377,11 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Login
             await Task.Run(async () => { await _cacheRepository.InvalidateAllItems(); _policyManager.ResetManager(); });
         }
 
-        private ClientLoginResponse LoginTask(string _username, string _password)
+        private ClientLoginResponse LoginTask(string username, string password)
         {
             // RememberMe is always sent as true to the server, whatever the checkbox says. The
             // checkbox only controls the locally remembered username.
-            var model = new LoginModel { Password = _password, UserName = _username, RememberMe = true };
-            var response = _loginConnector.RequestSignIn(model);
-            return response;
+            return _loginConnector.RequestSignIn(new LoginModel { Password = password, UserName = username, RememberMe = true });
         }
 
         #endregion

@@ -325,8 +325,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Payments
             }
             var res = await Task.Run(async () =>
             {
-                var result = await _accountManager.ChangeAddress(changeAddressModel);
-                return result;
+                return await _accountManager.ChangeAddress(changeAddressModel);
             });
             // A null response, a request for confirmation, or any validation errors are all shown
             // as the same generic error, and the user stays on the screen.

@@ -274,8 +274,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Payments
                     // The formatted card number is sent as entered. CardNumber is not used here.
                     model.CreditCardNumber = FormattedCardNumber;
                     model.CreditCardSecurityCode = SecurityCode;
-                    var response = await _billingManager.SaveCreditCardInformation(model);
-                    return response;
+                    return await _billingManager.SaveCreditCardInformation(model);
                 });
                 if (!res)
                 {
