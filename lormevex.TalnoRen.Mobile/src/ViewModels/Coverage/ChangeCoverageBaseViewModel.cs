@@ -46,7 +46,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.Coverage
             }
             catch (Exception ex)
             {
-                System.Diagnostics.Debug.WriteLine(ex);
+                Logger.LogError(ex, nameof(ChangeCoverageBaseViewModel), nameof(HandleCancelSession));
             }
 
             CanExecuteCommands = true;

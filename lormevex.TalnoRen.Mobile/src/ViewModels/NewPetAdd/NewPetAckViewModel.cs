@@ -88,7 +88,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.NewPetAdd
                 }
                 catch (Exception ex)
                 {
-                    System.Diagnostics.Debug.WriteLine(ex);
+                    Logger.LogError(ex, nameof(NewPetAckViewModel), nameof(HandleButtonNextCommand));
                 }
                 finally
                 {

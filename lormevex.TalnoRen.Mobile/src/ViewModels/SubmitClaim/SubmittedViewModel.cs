@@ -136,9 +136,10 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
                 NavService.ClearStackToType(typeof(HomePage));
                 await NavService.NavigateAsync<ClaimsOverviewPage, ClaimsOverviewViewModel>(vm, true);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 // The user stays on this screen and may try again.
+                Logger.LogError(ex, nameof(SubmittedViewModel), nameof(HandleGotoMyClaimsCmd));
             }
             finally
             {
