@@ -898,7 +898,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.SubmitClaim
             // kept for longer search terms.
             FilteredVetList = OriginalVetList.Where(a => a.Category == VetCategory.Preferred || a.Category == VetCategory.Plus).ToList();
 
-            VetList = FilteredVetList ?? new List<Vet>();
+            VetList = FilteredVetList;
         }
     }
 }
