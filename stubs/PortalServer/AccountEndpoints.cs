@@ -234,6 +234,11 @@ namespace PortalStandIn
         {
             var model = call.Body<ChangePasswordModel>() ?? new ChangePasswordModel();
             call.SameUser(model.Username);
+            // Only a user who signed in with a temporary password may skip the current one.
+            if (!call.User.MustReset && model.CurrentPassword != call.User.Password)
+            {
+                throw new Refusal("Please enter correct password.");
+            }
             var problems = PasswordProblems(model.Password, model.PasswordConfirm, model.Username);
             if (model.Password == call.User.Password)
             {

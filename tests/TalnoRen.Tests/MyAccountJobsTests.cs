@@ -57,7 +57,10 @@ namespace TalnoRen.Tests
         {
             await using var app = await OnMyAccount("jdoe", "Secret#1");
 
-            Assert.Contains("Password has been updated", app.Run("tap Password", "type 1 Secret#1", "type 2 Newpass#22",
+            Assert.Contains("Please enter correct password.", app.Run("tap Password", "type 1 Wrong#999", "type 2 Newpass#22",
+                "type 3 Newpass#22", "tap Save Changes"));
+            Assert.Equal("Secret#1", app.Portal.Data.Account("jdoe").Password);
+            Assert.Contains("Password has been updated", app.Run("ok", "type 1 Secret#1", "type 2 Newpass#22",
                 "type 3 Newpass#22", "tap Save Changes"));
             app.Run("wait Sign Out", "tap Sign Out");
 

@@ -215,12 +215,13 @@ namespace lormevex.TalnoRen.Service.Managers
             return response;
         }
 
-        public async Task ChangePassword(string newPassword)
+        public async Task ChangePassword(string newPassword, string currentPassword = null)
         {
             // The connector returns a string, and a non-empty one is taken as success. Only then
             // is the new password stored locally.
             var passwordChanged = _accountConnector.ChangePassword(new ChangePasswordModel
             {
+                CurrentPassword = currentPassword,
                 FromResetPassword = false,
                 Password = newPassword,
                 PasswordConfirm = newPassword,

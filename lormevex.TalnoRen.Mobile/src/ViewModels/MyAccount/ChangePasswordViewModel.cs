@@ -134,7 +134,7 @@ namespace lormevex.TalnoRen.Mobile.ViewModels.MyAccount
                     {
                         await Task.Run(async () =>
                         {
-                            await _accountManager.ChangePassword(newPassword);
+                            await _accountManager.ChangePassword(newPassword, currentPassword);
                         });
 
                         IsBusy = false;
